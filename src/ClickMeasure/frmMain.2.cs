@@ -256,14 +256,14 @@ namespace ClickMeasure
 
                             // Midpoint in polar form: half the distance along the direction from
                             // the first point to the second. For (10,20) and (30,20), half of 20
-                            // along 0° gives (20,20). The int casts truncate toward zero, so a
-                            // result can be one pixel off from rounding.
+                            // along 0° gives (20,20). The offsets are rounded to the nearest
+                            // pixel.
                             dblDx = Math.Sqrt(Math.Pow(CGlobal.giPointDataX[1] - CGlobal.giPointDataX[0], 2) + Math.Pow(CGlobal.giPointDataY[1] - CGlobal.giPointDataY[0], 2));
                             dblPa = Math.Atan2(CGlobal.giPointDataY[1] - CGlobal.giPointDataY[0], CGlobal.giPointDataX[1] - CGlobal.giPointDataX[0]);
                             dblDy = dblDx / 2;
 
-                            i = (int)(dblDy * Math.Cos(dblPa)) + CGlobal.giPointDataX[0];
-                            x = (int)(dblDy * Math.Sin(dblPa)) + CGlobal.giPointDataY[0];
+                            i = (int)Math.Round(dblDy * Math.Cos(dblPa)) + CGlobal.giPointDataX[0];
+                            x = (int)Math.Round(dblDy * Math.Sin(dblPa)) + CGlobal.giPointDataY[0];
 
                             SetLine(CGlobal.giPointDataX[0], CGlobal.giPointDataY[0], CGlobal.giPointDataX[1], CGlobal.giPointDataY[1], false, false);
 
@@ -314,6 +314,7 @@ namespace ClickMeasure
                             {
                                 frmIC.Close();
                                 frmIC.Dispose();
+                                bCalibFlag = false;
                                 break;
                             }
 
@@ -369,9 +370,13 @@ namespace ClickMeasure
                             // Inserting at giCalData pushes the old entry to giCalData + 1, which
                             // is then removed. The net effect is that the item is renamed in place
                             // at the same index.
-                            tscCalib.Items.Insert(CGlobal.giCalData, frmIC.CalName);
+                            tscCalib.Items.Insert(CGlobal.giCalData, CGlobal.gsCalibrationName[CGlobal.giCalData]);
                             tscCalib.Items.RemoveAt(CGlobal.giCalData + 1);
-                            tscCalib.Text = frmIC.CalName;
+                            tscCalib.Text = CGlobal.gsCalibrationName[CGlobal.giCalData];
+                            // Where renaming the entry in place raised no SelectedIndexChanged
+                            // (Mono), the handler is run here so the data is cleared and Tag
+                            // follows the new name; after the event it returns at once.
+                            CalibrationSelectionCore(tscCalib, EventArgs.Empty);
 
                             // An empty unit keeps the previous unit, and the unit label shows
                             // whichever unit is current.
@@ -577,9 +582,9 @@ namespace ClickMeasure
                             // Each Atan2 gives a direction in (-180, 180], so the raw difference
                             // lies in [0, 360) and is folded into [0, 180]. Directions of 30° and
                             // 120° give 90. Directions of -150° and 100° give 250, which folds to
-                            // 70.
+                            // 360 - 250 = 110.
                             angle = Math.Abs(dblDx2 - dblDy2);
-                            if (angle > 180) angle = angle - 180;
+                            if (angle > 180) angle = 360 - angle;
 
                             str = CGlobal.giPointNo[0].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[3].ToString();
                             SetMeasData("角度", str, angle.ToString(CGlobal.gsDigit), "deg.");

@@ -31,13 +31,13 @@ namespace ClickMeasure
                 {
                     case var @case when @case == "Move":
                         // カーソルの動いた分画像を移動する
-                        CGlobal.giScrXPos -= (int)Math.Round((double)(CGlobal.giMouseXPos - CGlobal.giDx) / viewZoom);
+                        CGlobal.giScrXPos -= DragStep(CGlobal.giMouseXPos - CGlobal.giDx, ref dragRestX);
                         // Screen-pixel movement divided by viewZoom gives image pixels, so at
                         // viewZoom 2.0 a 10 px drag scrolls 5 px. Subtracting makes the image
-                        // follow the cursor. Each event is rounded on its own: a 1 px move at
-                        // viewZoom 3 rounds to 0, and it is not carried over because giDx is reset
-                        // below.
-                        CGlobal.giScrYPos -= (int)Math.Round((double)(CGlobal.giMouseYPos - CGlobal.giDy) / viewZoom);
+                        // follow the cursor. The part of a move that does not make a whole image
+                        // pixel is carried to the next event, so slow drags at high zoom still
+                        // move the image.
+                        CGlobal.giScrYPos -= DragStep(CGlobal.giMouseYPos - CGlobal.giDy, ref dragRestY);
 
                         // 補助ラインもカーソルの動いた分移動させる
                         CGlobal.giAuxLineX1[0] -= CGlobal.giMouseXPos - CGlobal.giDx;
@@ -89,8 +89,8 @@ namespace ClickMeasure
             if (CGlobal.gbScrDrug == true)
             {
                 // カーソルの動いた分画像を移動する
-                CGlobal.giScrXPos -= (int)Math.Round((double)(CGlobal.giMouseXPos - CGlobal.giDx) / viewZoom);
-                CGlobal.giScrYPos -= (int)Math.Round((double)(CGlobal.giMouseYPos - CGlobal.giDy) / viewZoom);
+                CGlobal.giScrXPos -= DragStep(CGlobal.giMouseXPos - CGlobal.giDx, ref dragRestX);
+                CGlobal.giScrYPos -= DragStep(CGlobal.giMouseYPos - CGlobal.giDy, ref dragRestY);
 
                 // 補助ラインもカーソルの動いた分移動させる
                 CGlobal.giAuxLineX1[0] += CGlobal.giMouseXPos - CGlobal.giDx;
@@ -127,6 +127,18 @@ namespace ClickMeasure
             // giCalData selects one entry in the parallel calibration arrays: X data, Y data and
             // unit label.
             tsMsgY.Text = "Y : " + CGlobal.gdYmm.ToString(CGlobal.gsDigit) + " " + CGlobal.gsCalibrationMeasurement[CGlobal.giCalData];
+        }
+
+        /// <summary>
+        /// Image pixels to scroll for a drag of iDelta screen pixels. The fraction not applied
+        /// yet is kept in dRest and added to the next move.
+        /// </summary>
+        private int DragStep(int iDelta, ref double dRest)
+        {
+            double dMove = iDelta / viewZoom + dRest;
+            int iMove = (int)Math.Round(dMove);
+            dRest = dMove - iMove;
+            return iMove;
         }
 
         /// <summary>
@@ -268,8 +280,10 @@ namespace ClickMeasure
                 this.tsbLine.Checked = false;
             }
 
-            // This stops the rubber-band line in MouseMove until new points are clicked.
+            // This stops the rubber-band line in MouseMove until new points are clicked, and ends
+            // a pending label drag (Text sets it again).
             CGlobal.gbMeasFlag = false;
+            CGlobal.gbDrug = false;
             switch (CGlobal.gsMode)
             {
                 case "Text": // テキストを記入します。
@@ -369,11 +383,11 @@ namespace ClickMeasure
                         r = Math.Sqrt(Math.Pow(CGlobal.giSelPointDataX[1] - CGlobal.giSelPointDataX[0], 2) + Math.Pow(CGlobal.giSelPointDataY[1] - CGlobal.giSelPointDataY[0], 2));
                         dx = Math.Atan2(CGlobal.giSelPointDataY[1] - CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1] - CGlobal.giSelPointDataX[0]);
                         temp = r / 2.0;
-                        iGx = (int)(temp * Math.Cos(dx)) + CGlobal.giSelPointDataX[0];
+                        iGx = (int)Math.Round(temp * Math.Cos(dx)) + CGlobal.giSelPointDataX[0];
                         // The midpoint is taken as half the length along the line's direction,
-                        // with each offset truncated toward zero. For (0,0)–(10,5): r ≈ 11.18, the
-                        // offsets are 5.0 and 2.5, giving (5,2).
-                        iGy = (int)(temp * Math.Sin(dx)) + CGlobal.giSelPointDataY[0];
+                        // with each offset rounded to the nearest pixel. For (0,0)–(6,6): r ≈
+                        // 8.49, the offsets are 3.0 and 3.0, giving (3,3).
+                        iGy = (int)Math.Round(temp * Math.Sin(dx)) + CGlobal.giSelPointDataY[0];
 
                         SetLine(CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1], CGlobal.giSelPointDataY[1]);
                         SetPointData("中心点", iGx, iGy);
@@ -586,10 +600,10 @@ namespace ClickMeasure
                         dx = Math.Abs(rddx - rddy);
                         if (dx > 180)
                         {
-                            // Example: 170° and −170° give 340, which folds to 160. Click order
-                            // sets each line's direction, so the same two lines can give θ or 180
-                            // − θ.
-                            dx -= 180;
+                            // Example: 170° and −170° give 340, which folds to 360 − 340 = 20.
+                            // Click order sets each line's direction, so the same two lines can
+                            // give θ or 180 − θ.
+                            dx = 360 - dx;
                         }
 
                         bb = CGlobal.giPointNo[3].ToString() + "," + CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
@@ -672,8 +686,10 @@ namespace ClickMeasure
                             // .Tag にオリジナルのインデックスがあるので、それに選択されたデータをもどす
                             tscCalib.SelectedItem = tscCalib.Tag;
                             // Tag holds the previously selected calibration entry, which is put
-                            // back when the user declines. This return also skips the status text
-                            // and sub-image refresh at the end.
+                            // back when the user declines, and the mode goes back to Move. This
+                            // return skips the status text and sub-image refresh at the end.
+                            CGlobal.gsMode = "Move";
+                            this.tsbMove.Checked = true;
                             return;
                         }
 

@@ -284,47 +284,9 @@ namespace ClickMeasure
 
         private void CalibrationData_Click(object sender, EventArgs e)
         {
-            // Menu tags 1 to 5 map to calibrations 0 to 4. Other tags leave all items unchecked
-            // and the text empty.
-            int iCalibItem = Convert.ToInt32(((ToolStripMenuItem)sender).Tag);
-            string sItem = "";
-
-            tsmiCalData1.Checked = false;
-            tsmiCalData2.Checked = false;
-            tsmiCalData3.Checked = false;
-            tsmiCalData4.Checked = false;
-            tsmiCalData5.Checked = false;
-
-            switch (iCalibItem)
-            {
-                case 1:
-                    tsmiCalData1.Checked = true;
-                    sItem = tsmiCalData1.Text;
-                    CGlobal.giCalData = 0;
-                    break;
-                case 2:
-                    tsmiCalData2.Checked = true;
-                    sItem = tsmiCalData2.Text;
-                    CGlobal.giCalData = 1;
-                    break;
-                case 3:
-                    tsmiCalData3.Checked = true;
-                    sItem = tsmiCalData3.Text;
-                    CGlobal.giCalData = 2;
-                    break;
-                case 4:
-                    tsmiCalData4.Checked = true;
-                    sItem = tsmiCalData4.Text;
-                    CGlobal.giCalData = 3;
-                    break;
-                case 5:
-                    tsmiCalData5.Checked = true;
-                    sItem = tsmiCalData5.Text;
-                    CGlobal.giCalData = 4;
-                    break;
-            }
-
-            tscCalib.Text = sItem;
+            // Menu tags 1 to 6 choose combo entries 0 to 5. The combo's handler asks, switches
+            // the calibration and sets the check marks, or puts the old entry back.
+            tscCalib.SelectedIndex = Convert.ToInt32(((ToolStripMenuItem)sender).Tag) - 1;
         }
 
         /// <summary>
@@ -337,8 +299,7 @@ namespace ClickMeasure
 
         private void ModeMenu_Click(object sender, EventArgs e)
         {
-            CGlobal.gsMode = Convert.ToString(((ToolStripMenuItem)sender).Tag);
-            ChgMode(CGlobal.gsMode);
+            ChgMode(Convert.ToString(((ToolStripMenuItem)sender).Tag));
         }
 
         private void CloseToolStripMenuItem_Click(object sender, EventArgs e)
@@ -443,6 +404,8 @@ namespace ClickMeasure
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 TextFile fl = new TextFile();
+                // TextFile appends, so a file being overwritten is removed first.
+                fl.TextFileDelete(saveFileDialog1.FileName);
                 // Each call writes one line. The first line is a title with the current timestamp,
                 // followed by the header.
                 fl.TextFileAccessWrite(saveFileDialog1.FileName, "ポイントデータ_" + System.DateTime.Now.ToString());
@@ -488,6 +451,7 @@ namespace ClickMeasure
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 TextFile fl = new TextFile();
+                fl.TextFileDelete(saveFileDialog1.FileName);
                 fl.TextFileAccessWrite(saveFileDialog1.FileName, "測定データ_" + System.DateTime.Now.ToString());
                 fl.TextFileAccessWrite(saveFileDialog1.FileName, "\"項目\",\"ポイント\",\"測定値\",\"単位\"");
                 for (int i = 0; i < dgvMeasData.RowCount; i++)
@@ -834,10 +798,10 @@ namespace ClickMeasure
                 // Set before the mode change and redraw below, which may depend on it.
                 CGlobal.gbImageLoadFlag = true;
 
-                // Offset of the image's top-left corner within the canvas, used as the reference
-                // origin. It is 560, 240 in the example above.
-                CGlobal.giRefXPos = (iWidth - CGlobal.imgPic.Width) / 2;
-                CGlobal.giRefYPos = (iHeight - CGlobal.imgPic.Height) / 2;
+                // Offset of the image's top-left corner within the canvas, where it was drawn above,
+                // used as the reference origin. It is 560, 240 in the example above.
+                CGlobal.giRefXPos = iWidth / 2 - CGlobal.imgPic.Width / 2;
+                CGlobal.giRefYPos = iHeight / 2 - CGlobal.imgPic.Height / 2;
 
                 ChangeModeCore("Move");
                 UpdateImageControls();

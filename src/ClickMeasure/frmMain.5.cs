@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Linq;
 
-using TD;
-
 namespace ClickMeasure
 {
     public partial class frmMain: Form
@@ -221,20 +219,20 @@ namespace ClickMeasure
         /// <summary>
         /// 直線描写
         /// </summary>
-        private bool SetLine(int iX1, int iY1, int iX2, int iY2, bool bStArrow, bool bEdArrow)
+        private bool SetLine(int iX1, int iY1, int iX2, int iY2, bool bounding = false, bool arrow = false)
         {
             try
             {
                 //編集用ビットマップ
                 CGlobal.gImg = Graphics.FromImage(CGlobal.bmScrImg);
                 System.Drawing.Pen pName = new System.Drawing.Pen(CGlobal.colLineColor, 1);
-                if (bStArrow)
+                if (bounding)
                 {
                     // 始点の矢印を設定
                     pName.StartCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;
                     pName.CustomStartCap = new System.Drawing.Drawing2D.AdjustableArrowCap(CGlobal.giArrowSize, CGlobal.giArrowSize);
                 }
-                if (bEdArrow)
+                if (arrow)
                 {
                     // 終点の矢印を設定
                     pName.EndCap = System.Drawing.Drawing2D.LineCap.ArrowAnchor;

@@ -129,5 +129,4 @@ public partial class frmMain : Form
         foreach (var row in rows) grid.Rows.Add(row);
         grid.ClearSelection();
     }
-    protected override void Dispose(bool disposing) { if (disposing && components != null) components.Dispose(); base.Dispose(disposing); }
 }

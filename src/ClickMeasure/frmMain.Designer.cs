@@ -809,7 +809,6 @@ namespace ClickMeasure
             // 
             // tsmiCalData1
             // 
-            this.tsmiCalData1.CheckOnClick = true;
             this.tsmiCalData1.Name = "tsmiCalData1";
             this.tsmiCalData1.Size = new System.Drawing.Size(156, 22);
             this.tsmiCalData1.Tag = "1";
@@ -818,7 +817,6 @@ namespace ClickMeasure
             // 
             // tsmiCalData2
             // 
-            this.tsmiCalData2.CheckOnClick = true;
             this.tsmiCalData2.Name = "tsmiCalData2";
             this.tsmiCalData2.Size = new System.Drawing.Size(156, 22);
             this.tsmiCalData2.Tag = "2";
@@ -827,7 +825,6 @@ namespace ClickMeasure
             // 
             // tsmiCalData3
             // 
-            this.tsmiCalData3.CheckOnClick = true;
             this.tsmiCalData3.Name = "tsmiCalData3";
             this.tsmiCalData3.Size = new System.Drawing.Size(156, 22);
             this.tsmiCalData3.Tag = "3";
@@ -836,7 +833,6 @@ namespace ClickMeasure
             // 
             // tsmiCalData4
             // 
-            this.tsmiCalData4.CheckOnClick = true;
             this.tsmiCalData4.Name = "tsmiCalData4";
             this.tsmiCalData4.Size = new System.Drawing.Size(156, 22);
             this.tsmiCalData4.Tag = "4";
@@ -845,7 +841,6 @@ namespace ClickMeasure
             // 
             // tsmiCalData5
             // 
-            this.tsmiCalData5.CheckOnClick = true;
             this.tsmiCalData5.Name = "tsmiCalData5";
             this.tsmiCalData5.Size = new System.Drawing.Size(156, 22);
             this.tsmiCalData5.Tag = "5";
@@ -858,6 +853,7 @@ namespace ClickMeasure
             this.tsmiCalData6.Size = new System.Drawing.Size(156, 22);
             this.tsmiCalData6.Tag = "6";
             this.tsmiCalData6.Text = "校正なし（pix）";
+            this.tsmiCalData6.Click += new System.EventHandler(this.CalibrationData_Click);
             // 
             // 画像処理ToolStripMenuItem
             // 
@@ -901,7 +897,9 @@ namespace ClickMeasure
             // 
             this.画像回転RToolStripMenuItem.Name = "画像回転RToolStripMenuItem";
             this.画像回転RToolStripMenuItem.Size = new System.Drawing.Size(146, 22);
+            this.画像回転RToolStripMenuItem.Tag = "Rotation";
             this.画像回転RToolStripMenuItem.Text = "画像回転(&R)";
+            this.画像回転RToolStripMenuItem.Click += new System.EventHandler(this.ModeMenu_Click);
             // 
             // syukusyouToolStripMenuItem
             // 
@@ -1001,7 +999,6 @@ namespace ClickMeasure
             this.picImage.MouseLeave += new System.EventHandler(this.picImage_MouseLeave);
             this.picImage.MouseMove += new System.Windows.Forms.MouseEventHandler(this.PicImage_MouseMove);
             this.picImage.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PicImage_MouseUp);
-            this.picImage.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.picImage_MouseWheel);
             // 
             // scRightWindow
             // 

@@ -20,6 +20,8 @@ namespace ClickMeasure
     {
         private bool bCalibFlag = false;
         private double viewZoom = 1.0;
+        private double dragRestX;
+        private double dragRestY;
 
         private int imageRevision;
         private int editDepth;
@@ -42,7 +44,6 @@ namespace ClickMeasure
         private double overviewDragScaleX;
         private double overviewDragScaleY;
 
-        private IContainer components;
         private NotifyIcon niIcon;
         private ToolStrip tsItemMenu;
         private ToolStripButton tsbPoint;
@@ -235,6 +236,7 @@ namespace ClickMeasure
             // The combo is selected by text, so if two calibration names are equal, the first
             // matching entry is the one shown.
             tscCalib.Text = CGlobal.gsCalibrationName[CGlobal.giCalData];
+            tscCalib.Tag = tscCalib.Text;
             tsUnit.Text = CGlobal.gsCalibrationMeasurement[CGlobal.giCalData];
             picImage.Dock = DockStyle.Fill;
             pnlImgBase.BringToFront();
