@@ -284,9 +284,10 @@ namespace ClickMeasure
 
         private void CalibrationData_Click(object sender, EventArgs e)
         {
-            // Menu tags 1 to 6 choose combo entries 0 to 5. The combo's handler asks, switches
-            // the calibration and sets the check marks, or puts the old entry back.
-            tscCalib.SelectedIndex = Convert.ToInt32(((ToolStripMenuItem)sender).Tag) - 1;
+            // Menu tags 1 to 6 choose combo entries 0 to 5, as picking them in the list does. The
+            // combo's handler asks, switches the calibration and sets the check marks, or puts
+            // the old entry back.
+            tscCalib.ComboBox.SelectedIndex = Convert.ToInt32(((ToolStripMenuItem)sender).Tag) - 1;
         }
 
         /// <summary>
