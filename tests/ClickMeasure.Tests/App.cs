@@ -68,16 +68,32 @@ internal sealed class App : IDisposable
         return path;
     }
 
-    /// <summary>A grey picture with the given size, as a file dropped on the window.</summary>
+    /// <summary>Loads a picture as a file dropped on the window; without one, a grey picture.</summary>
     public void Load(Bitmap picture) => Drop(new[] { SavePicture(picture) });
 
     public void Load(int width = 301, int height = 201)
     {
-        using (var picture = new Bitmap(width, height))
+        using (Bitmap picture = Picture(width, height, Color.Gray)) Load(picture);
+    }
+
+    /// <summary>A picture of one colour with whatever draw adds.</summary>
+    public static Bitmap Picture(int width, int height, Color background, Action<Graphics> draw = null)
+    {
+        var picture = new Bitmap(width, height);
+        using (Graphics g = Graphics.FromImage(picture))
         {
-            using (Graphics g = Graphics.FromImage(picture)) g.Clear(Color.Gray);
-            Load(picture);
+            g.Clear(background);
+            draw?.Invoke(g);
         }
+        return picture;
+    }
+
+    /// <summary>What a control shows on screen.</summary>
+    public static Bitmap Shown(Control control)
+    {
+        var shown = new Bitmap(control.Width, control.Height);
+        control.DrawToBitmap(shown, new Rectangle(Point.Empty, control.Size));
+        return shown;
     }
 
     public List<string> Drop(string[] files, params Action<Form>[] answers)

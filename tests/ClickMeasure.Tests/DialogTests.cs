@@ -48,7 +48,8 @@ public class DialogTests
             App.Dialogs(() => app.Tool("Calib"), App.Press("Yes"));
             app.Click(0, 0);
             App.Dialogs(() => app.Click(100, 0), Calibrate("10", "rbX", "", ""), App.Press("OK"));
-            Assert.Equal(("定規", "cm"), (app.Field<ToolStripComboBox>("tscCalib").Text, app.Field<ToolStripLabel>("tsUnit").Text));
+            var combo = app.Field<ToolStripComboBox>("tscCalib");
+            Assert.Equal(("定規", "定規", "cm"), (combo.Text, (string)combo.Items[0], app.Field<ToolStripLabel>("tsUnit").Text));
             app.Tool("Width");
             app.Click(0, 0);
             app.Click(100, 50);
@@ -98,13 +99,8 @@ public class DialogTests
     public void RotationTurnsTheImageByTheTypedAngle()
     {
         using (var app = new App())
-        using (var picture = new Bitmap(101, 101))
+        using (Bitmap picture = App.Picture(101, 101, Color.Gray, g => g.FillRectangle(Brushes.Red, 80, 45, 10, 10)))
         {
-            using (Graphics g = Graphics.FromImage(picture))
-            {
-                g.Clear(Color.Gray);
-                g.FillRectangle(Brushes.Red, 80, 45, 10, 10);
-            }
             app.Load(picture);
             Bitmap before = CGlobal.bmScrImg;
             var shown = App.Dialogs(() => app.Menu("画像回転RToolStripMenuItem"), App.Press("Yes"), f => { App.Type(f, "txtValue", "abc"); App.Press("OK")(f); }, App.Press("OK"));

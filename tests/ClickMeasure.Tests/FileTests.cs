@@ -53,10 +53,9 @@ public class FileTests
     public void OpenedImageIsCentredOnBlackAndItsCornerReadsZero()
     {
         using (var app = new App())
-        using (var picture = new Bitmap(101, 81))
+        using (Bitmap picture = App.Picture(101, 81, Color.Gray))
         {
             Assert.False(app.Field<ToolStripButton>("tsbPoint").Enabled);
-            using (Graphics g = Graphics.FromImage(picture)) g.Clear(Color.Gray);
             picture.SetPixel(0, 0, Color.Red);
             string path = App.SavePicture(picture);
             App.Dialogs(() => app.Menu("画像を開くOToolStripMenuItem"), App.Press("Yes"), App.Choose(path));
@@ -69,9 +68,8 @@ public class FileTests
             Assert.Equal("X : 0.00 mm", app.Field<ToolStripLabel>("tsMsgX").Text);
             Assert.Equal("Y : 0.00 mm", app.Field<ToolStripLabel>("tsMsgY").Text);
             Panel zoom = app.Field<Panel>("pnlZoomBase");
-            using (var shown = new Bitmap(zoom.Width, zoom.Height))
+            using (Bitmap shown = App.Shown(zoom))
             {
-                zoom.DrawToBitmap(shown, new Rectangle(0, 0, zoom.Width, zoom.Height));
                 Assert.Equal(Color.Gray.ToArgb(), shown.GetPixel(zoom.Width / 2 + 4, zoom.Height / 2 + 4).ToArgb());
                 Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(zoom.Width / 2 - 4, zoom.Height / 2 - 4).ToArgb());
             }

@@ -98,6 +98,7 @@ public class ViewTests
             Assert.False(app.Field<ToolStripMenuItem>("tsmiCalData1").Checked);
             app.Click(10, 0);
             Assert.Equal(new[] { "20.00", "cm" }, app.PointRow(-1).Skip(2).Where((v, i) => i != 1));
+            Assert.Equal("X : 20.00 cm", app.Field<ToolStripLabel>("tsMsgX").Text);
 
             App.Dialogs(() => app.Menu("tsmiCalData6"), App.Press("No"));
             Assert.Equal(("校正データ2", "cm", 1), (combo.Text, unit.Text, app.PointGrid.RowCount));
@@ -118,13 +119,8 @@ public class ViewTests
     public void TiltCorrectionLevelsTheClickedLine(string tag, int x1, int y1, int x2, int y2)
     {
         using (var app = new App())
-        using (var picture = new Bitmap(301, 201))
+        using (Bitmap picture = App.Picture(301, 201, Color.White, g => g.DrawLine(Pens.Blue, x1, y1, x2, y2)))
         {
-            using (Graphics g = Graphics.FromImage(picture))
-            {
-                g.Clear(Color.White);
-                g.DrawLine(Pens.Blue, x1, y1, x2, y2);
-            }
             app.Load(picture);
             app.Tool("Point");
             app.Click(5, 5);
@@ -153,13 +149,8 @@ public class ViewTests
     public void ZoomStepsFitAndWheelKeepThePixelUnderTheAnchor()
     {
         using (var app = new App())
-        using (var picture = new Bitmap(301, 201))
+        using (Bitmap picture = App.Picture(301, 201, Color.Gray, g => g.FillRectangle(Brushes.Red, 148, 98, 5, 5)))
         {
-            using (Graphics g = Graphics.FromImage(picture))
-            {
-                g.Clear(Color.Gray);
-                g.FillRectangle(Brushes.Red, 148, 98, 5, 5);
-            }
             app.Load(picture);
             app.Tool("Point");
             app.Tool("ZoomPlus");
@@ -185,9 +176,8 @@ public class ViewTests
 
             app.Mouse("MouseMove", app.ToPanel(150, 100));
             Panel zoom = app.Field<Panel>("pnlZoomBase");
-            using (var shown = new Bitmap(zoom.Width, zoom.Height))
+            using (Bitmap shown = App.Shown(zoom))
             {
-                zoom.DrawToBitmap(shown, new Rectangle(0, 0, zoom.Width, zoom.Height));
                 Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(zoom.Width / 2 + 3, zoom.Height / 2 - 3).ToArgb());
                 Assert.Equal(Color.Gray.ToArgb(), shown.GetPixel(zoom.Width / 2 + 20, zoom.Height / 2 - 20).ToArgb());
             }
