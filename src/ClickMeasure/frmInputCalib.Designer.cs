@@ -116,9 +116,9 @@ namespace ClickMeasure
             // 
             // btnOK
             // 
-            this.btnOK.Location = new System.Drawing.Point(122, 156);
+            this.btnOK.Location = new System.Drawing.Point(107, 156);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.Size = new System.Drawing.Size(75, 30);
             this.btnOK.TabIndex = 4;
             this.btnOK.Text = "OK";
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
@@ -126,9 +126,9 @@ namespace ClickMeasure
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(203, 156);
+            this.btnCancel.Location = new System.Drawing.Point(188, 156);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.Size = new System.Drawing.Size(90, 30);
             this.btnCancel.TabIndex = 5;
             this.btnCancel.Text = "キャンセル";
             // 
@@ -136,7 +136,7 @@ namespace ClickMeasure
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(290, 191);
+            this.ClientSize = new System.Drawing.Size(290, 198);
             this.Controls.Add(this.lblLength);
             this.Controls.Add(this.txtLength);
             this.Controls.Add(this.grpDirection);

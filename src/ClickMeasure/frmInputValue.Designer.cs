@@ -46,9 +46,9 @@ namespace ClickMeasure
             // btnOK
             // 
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnOK.Location = new System.Drawing.Point(176, 72);
+            this.btnOK.Location = new System.Drawing.Point(161, 72);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.Size = new System.Drawing.Size(75, 30);
             this.btnOK.TabIndex = 2;
             this.btnOK.Text = "OK";
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
@@ -56,9 +56,9 @@ namespace ClickMeasure
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(257, 72);
+            this.btnCancel.Location = new System.Drawing.Point(242, 72);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.Size = new System.Drawing.Size(90, 30);
             this.btnCancel.TabIndex = 3;
             this.btnCancel.Text = "キャンセル";
             // 
@@ -66,7 +66,7 @@ namespace ClickMeasure
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(344, 107);
+            this.ClientSize = new System.Drawing.Size(344, 114);
             this.Controls.Add(this.lblMessage);
             this.Controls.Add(this.txtValue);
             this.Controls.Add(this.btnOK);

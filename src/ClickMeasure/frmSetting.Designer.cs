@@ -173,18 +173,18 @@ namespace ClickMeasure
             // btnOK
             // 
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnOK.Location = new System.Drawing.Point(72, 268);
+            this.btnOK.Location = new System.Drawing.Point(57, 268);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.Size = new System.Drawing.Size(75, 30);
             this.btnOK.TabIndex = 9;
             this.btnOK.Text = "OK";
             // 
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(153, 268);
+            this.btnCancel.Location = new System.Drawing.Point(138, 268);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.Size = new System.Drawing.Size(90, 30);
             this.btnCancel.TabIndex = 10;
             this.btnCancel.Text = "キャンセル";
             // 
@@ -192,7 +192,7 @@ namespace ClickMeasure
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(240, 303);
+            this.ClientSize = new System.Drawing.Size(240, 310);
             this.Controls.Add(this.lblPointerColor);
             this.Controls.Add(this.btnPointerColor);
             this.Controls.Add(this.lblLineColor);
