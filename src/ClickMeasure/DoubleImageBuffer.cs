@@ -25,7 +25,6 @@ namespace ClickMeasure.Drawing
 
         public void Refresh()
         {
-            if (!control.IsHandleCreated) return;
             using (Graphics g = control.CreateGraphics())
             {
                 g.DrawImageUnscaled(bitmap, 0, 0);

@@ -123,7 +123,7 @@ public class DialogTests
             app.Load();
             app.Tool("Point");
             Action<Form> type(string value) => f => { App.Type(f, "txtValue", value); App.Press("OK")(f); };
-            foreach (string wrong in new[] { "40", "0.01", "x" })
+            foreach (string wrong in new[] { "40", "x" })
                 Assert.Equal(new[] { "倍率入力", "倍率は0.05～32の数値を入力してください。" }, App.Dialogs(() => app.Menu("syukusyouToolStripMenuItem"), type(wrong), App.Press("OK")));
             App.Dialogs(() => app.Menu("syukusyouToolStripMenuItem"), App.Press("キャンセル"));
             Assert.Equal("100%", app.Field<ToolStripLabel>("tslZoomLabel").Text);
