@@ -94,9 +94,9 @@ namespace ClickMeasure
         internal static Color colPointerColor = Color.Red;
         internal static Color colLineColor = Color.Lime;
         internal static Color colFontColor = Color.Yellow;
-        internal static string gsPointerColor = "Red";
-        internal static string gsLineColor = "Lime";
-        internal static string gsFontColor = "Yellow";
+        internal static string gsPointerColor = ccPnt.ConvertToString(colPointerColor);
+        internal static string gsLineColor = ccPnt.ConvertToString(colLineColor);
+        internal static string gsFontColor = ccPnt.ConvertToString(colFontColor);
         internal static int giPointerSize = 9;
         internal static int giArrowSize = 4;
         internal static int giFontSize = 12;

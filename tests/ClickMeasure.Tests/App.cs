@@ -59,6 +59,14 @@ internal sealed class App : IDisposable
     /// A new file name in a folder of its own. Mono's file dialog can hang when it closes while it
     /// still makes thumbnails of the pictures in the folder it shows, so folders stay near empty.
     /// </summary>
+    /// <summary>Lets the window system deliver its events for a while.</summary>
+    public static void Pump(int milliseconds)
+    {
+        for (DateTime until = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < until; System.Threading.Thread.Sleep(10)) Application.DoEvents();
+    }
+
+    public const string CalibrationQuestion = "校正データを変更するとこれまで測定したデータは消去されます。\nよろしいですか？";
+
     public static string Temp(string extension) => Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "file" + extension);
 
     public static string SavePicture(Bitmap picture)
@@ -223,7 +231,7 @@ internal sealed class App : IDisposable
         All(dialog).OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = path;
         // Let the dialog finish the thumbnails of its folder first: closing while it makes them
         // hangs Mono's file dialog.
-        for (DateTime until = DateTime.Now.AddSeconds(1); DateTime.Now < until; System.Threading.Thread.Sleep(10)) Application.DoEvents();
+        Pump(1000);
         All(dialog).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
     };
 

@@ -8,8 +8,6 @@ using Xunit;
 /// <summary>J20, J23, J24, J29, J31: the dialogs, driven through the program's own calls.</summary>
 public class DialogTests
 {
-    private const string CalibrationQuestion = "校正データを変更するとこれまで測定したデータは消去されます。\nよろしいですか？";
-
     private static Action<Form> Calibrate(string length, string direction, string name, string unit) => f =>
     {
         App.Type(f, "txtLength", length);
@@ -67,7 +65,7 @@ public class DialogTests
         {
             app.Load();
             app.Tool("Point");
-            Assert.Equal(new[] { CalibrationQuestion }, App.Dialogs(() => app.Tool("Calib"), App.Press("No")));
+            Assert.Equal(new[] { App.CalibrationQuestion }, App.Dialogs(() => app.Tool("Calib"), App.Press("No")));
             Assert.Equal("Move", CGlobal.gsMode);
             Assert.True(app.Field<ToolStripButton>("tsbMove").Checked);
             app.Click(0, 0);
@@ -87,7 +85,7 @@ public class DialogTests
             Assert.Equal("実寸法には正の数値を入力してください。", shown[1]);
             Assert.Equal(1.0, CGlobal.gdCalibrationXData[0]);
             // The cancelled calibration leaves no flag behind: the next slot change still asks.
-            Assert.Equal(new[] { CalibrationQuestion }, App.Dialogs(() => app.Menu("tsmiCalData6"), App.Press("Yes")));
+            Assert.Equal(new[] { App.CalibrationQuestion }, App.Dialogs(() => app.Menu("tsmiCalData6"), App.Press("Yes")));
 
             App.Dialogs(() => app.Tool("Calib"), App.Press("Yes"));
             Assert.Equal(new[] { "選択している校正データは変更できません。" }, App.Dialogs(() => app.Click(0, 0), App.Press("OK")));

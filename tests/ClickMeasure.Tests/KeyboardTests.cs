@@ -11,7 +11,7 @@ public class KeyboardTests
     {
         App.Call(app.Form, "OnKeyDown", new KeyEventArgs(key));
         // The click that Enter makes comes back from the X server.
-        for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10)) Application.DoEvents();
+        App.Pump(300);
     }
 
     [Fact]

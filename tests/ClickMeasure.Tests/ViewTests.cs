@@ -9,8 +9,6 @@ using Xunit;
 /// <summary>J11, J21, J22, J24, J25: labels, calibration slots, tilt correction, zoom and pan.</summary>
 public class ViewTests
 {
-    private const string CalibrationQuestion = "校正データを変更するとこれまで測定したデータは消去されます。\nよろしいですか？";
-
     private static void LabelOption(App app) =>
         App.Dialogs(() => app.Menu("設定ToolStripMenuItem"), f => { App.Field<CheckBox>(f, "chkMeasurementText").Checked = true; App.Press("OK")(f); });
 
@@ -89,7 +87,7 @@ public class ViewTests
             app.Click(10, 0);
             var combo = app.Field<ToolStripComboBox>("tscCalib");
             var unit = app.Field<ToolStripLabel>("tsUnit");
-            Assert.Equal(new[] { CalibrationQuestion }, App.Dialogs(() => combo.ComboBox.SelectedIndex = 1, App.Press("No")));
+            Assert.Equal(new[] { App.CalibrationQuestion }, App.Dialogs(() => combo.ComboBox.SelectedIndex = 1, App.Press("No")));
             Assert.Equal(("校正データ1", "mm", 1), (combo.Text, unit.Text, app.PointGrid.RowCount));
 
             App.Dialogs(() => app.Menu("tsmiCalData2"), App.Press("Yes"));
