@@ -337,7 +337,7 @@ namespace CTextFile
 				{
 					try
 					{
-						sw.WriteLine("");
+						sw.Write("");
 						bRet = true;
 					}
 					catch(Exception)

@@ -318,17 +318,15 @@ namespace ClickMeasure
                                 break;
                             }
 
-                            // 1 sets X only, 2 sets Y only, 3 sets both. Any other value stores
-                            // nothing.
-                            switch (frmIC.CalMode)
+                            // 1 sets X only, 2 sets Y only, 3 sets both. Any other value, and two
+                            // clicks on the same pixel, store nothing.
+                            switch (dblDx == 0 ? 0 : frmIC.CalMode)
                             {
                                 case 1:     //X方向
                                     // Scale = entered real length / pixel distance * gdZoom. The
                                     // multiplication by gdZoom cancels the division by gdZoom
                                     // applied to each measurement. Entering 50 for clicks 200 px
-                                    // apart at zoom 2 stores 50 / 200 * 2 = 0.5. If both clicks
-                                    // land on the same pixel, dblDx is 0 and the stored value
-                                    // becomes infinite or NaN.
+                                    // apart at zoom 2 stores 50 / 200 * 2 = 0.5.
                                     CGlobal.gdCalibrationXData[CGlobal.giCalData] = frmIC.InputData / dblDx * CGlobal.gdZoom;
                                     MessageBox.Show("スケール校正を記録しました。\n\rスケール校正値【X方向】：" + CGlobal.gdCalibrationXData[CGlobal.giCalData].ToString(), "校正値登録完了", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     break;
@@ -717,10 +715,11 @@ namespace ClickMeasure
                         SetLine(CGlobal.giPointDataX[CGlobal.giPointCount - 1], CGlobal.giPointDataY[CGlobal.giPointCount - 1], CGlobal.giPointDataX[0], CGlobal.giPointDataY[0], false, false);
                         for (i = 0; i < CGlobal.giPointCount; i++)
                         {
-                            // Vertices are converted to calibrated units per axis before AreaCalc.
+                            // Vertices are converted to calibrated units per axis and divided by
+                            // gdZoom before AreaCalc.
                             // The result is labelled in the squared unit.
-                            x1[ipo] = CalibDpi(CGlobal.giPointDataX[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0);
-                            y1[ipo] = CalibDpi(CGlobal.giPointDataY[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90);
+                            x1[ipo] = CalibDpi(CGlobal.giPointDataX[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom;
+                            y1[ipo] = CalibDpi(CGlobal.giPointDataY[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom;
                             ipo++;
                             str = str + CGlobal.giPointNo[i].ToString() + ",";
                         }

@@ -40,10 +40,10 @@ namespace ClickMeasure
                         CGlobal.giScrYPos -= DragStep(CGlobal.giMouseYPos - CGlobal.giDy, ref dragRestY);
 
                         // 補助ラインもカーソルの動いた分移動させる
-                        CGlobal.giAuxLineX1[0] -= CGlobal.giMouseXPos - CGlobal.giDx;
+                        CGlobal.giAuxLineX1[0] += CGlobal.giMouseXPos - CGlobal.giDx;
                         // The aux line is kept in screen coordinates, so its start moves by the
                         // raw screen delta and is not divided by viewZoom.
-                        CGlobal.giAuxLineY1[0] -= CGlobal.giMouseYPos - CGlobal.giDy;
+                        CGlobal.giAuxLineY1[0] += CGlobal.giMouseYPos - CGlobal.giDy;
 
                         // 次桁用に座標変換
                         CGlobal.giDx = CGlobal.giMouseXPos;
@@ -94,8 +94,8 @@ namespace ClickMeasure
 
                 // 補助ラインもカーソルの動いた分移動させる
                 CGlobal.giAuxLineX1[0] += CGlobal.giMouseXPos - CGlobal.giDx;
-                // This is the same pan as the Move drag above, driven by the scroll-bar drag flag.
-                // Here the aux line start is moved by adding the screen delta.
+                // This is the same pan as the Move drag above, driven by the scroll-bar drag flag,
+                // and the aux line start is moved by adding the screen delta there too.
                 CGlobal.giAuxLineY1[0] += CGlobal.giMouseYPos - CGlobal.giDy;
 
                 // 次桁用に座標変換
@@ -652,9 +652,9 @@ namespace ClickMeasure
                             for (i = CGlobal.giSelPointCnt - 1; i >= 0; i -= 1)
                             {
                                 // Vertices are stored last-to-first in dataX/dataY, each converted
-                                // per axis with CalibDpi (0 for X, 90 for Y).
-                                dataX[countX] = CalibDpi(CGlobal.giSelPointDataX[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0);
-                                dataY[countX] = CalibDpi(CGlobal.giSelPointDataY[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90);
+                                // per axis with CalibDpi (0 for X, 90 for Y) and divided by gdZoom.
+                                dataX[countX] = CalibDpi(CGlobal.giSelPointDataX[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom;
+                                dataY[countX] = CalibDpi(CGlobal.giSelPointDataY[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom;
                                 countX++;
                                 if (i != CGlobal.giSelPointCnt - 1)
                                 {
@@ -747,7 +747,10 @@ namespace ClickMeasure
                                     MessageBox.Show("入力した数値が異常です。\r\n入力できるのは、数値のみです。", "入力エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     frmInput.Dispose();
                                     // A non-numeric angle shows an error and returns with the
-                                    // dialog disposed.
+                                    // dialog disposed and the mode back to Move.
+                                    CGlobal.gsMode = "Move";
+                                    this.tsbRotation.Checked = false;
+                                    this.tsbMove.Checked = true;
                                     return;
                                 }
                                 frmInput.Dispose();
@@ -812,6 +815,7 @@ namespace ClickMeasure
                                 frmMessage.Dispose();
 
                             }
+                            else frmInput.Dispose();
                             CGlobal.gsMode = "Move";
                             this.tsbRotation.Checked = false;
                             this.tsbMove.Checked = true;

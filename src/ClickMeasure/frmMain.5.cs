@@ -523,7 +523,7 @@ namespace ClickMeasure
         {
             if (keyData == (Keys.Z | Keys.Control) || keyData == (Keys.Y | Keys.Control) || keyData == (Keys.Z | Keys.Shift | Keys.Control)) {
                 // Leave text-box editing shortcuts to the controls that own the focus.
-                for (Control focused = Control.FromHandle(msg.HWnd); focused != null; focused = focused.Parent) {
+                for (Control focused = Control.FromChildHandle(msg.HWnd); focused != null; focused = focused.Parent) {
                     if (focused is TextBoxBase || focused is ComboBox) {
                         return base.ProcessCmdKey(ref msg, keyData);
                     }
@@ -532,7 +532,7 @@ namespace ClickMeasure
             // Ctrl+V pastes text into a focused text box or combo box, and pastes an image
             // otherwise.
             if (keyData == (Keys.V | Keys.Control)) {
-                for (Control focused = Control.FromHandle(msg.HWnd); focused != null; focused = focused.Parent) {
+                for (Control focused = Control.FromChildHandle(msg.HWnd); focused != null; focused = focused.Parent) {
                     if (focused is TextBoxBase || focused is ComboBox) {
                         return base.ProcessCmdKey(ref msg, keyData);
                     }

@@ -200,8 +200,8 @@ namespace ToolLibrary
 
         /// <summary>
         /// Updates every matching element, or appends a new one when none matches, then saves.
-        /// Returns false for an empty file name or tag, and for any exception while editing or
-        /// saving.
+        /// Returns false for an empty file name or tag, for a file that cannot be loaded or has
+        /// another root, and for any exception while editing or saving.
         /// </summary>
         public bool SetProperty(string sRootTag, string sTag1, string sTag2, string sKeyName, string sAttribute, string sData)
         {
@@ -218,16 +218,15 @@ namespace ToolLibrary
                 }
                 catch (Exception)
                 {
-                    // An unreadable file is replaced by a document holding only the root, so the
-                    // save below writes over its previous content.
-                    xDoc = new XDocument(new XElement(sRootTag));
+                    // An unreadable file is left as it is and nothing is written.
+                    return false;
                 }
             }
 
-            // The same happens when the file's root has another name.
+            // The same holds when the file's root has another name.
             if (xDoc.Element(sRootTag) == null)
             {
-                xDoc = new XDocument(new XElement(sRootTag));
+                return false;
             }
 
             bool bFlag = false;
@@ -680,8 +679,8 @@ namespace ToolLibrary
                     var tagGet = from xElements in xDoc.Element(sRootTag).Element(sTag1).Elements(sTag2)
                                  select xElements;
                     sData = "";
-                    // Unlike the one-level branch, no match here still returns true with sData
-                    // empty. The typed callers then fail to parse it and return false.
+                    bool bAns = false;
+                    // As in the one-level branch, no match returns false.
                     foreach (XElement xElement in tagGet)
                     {
                         if (xElement.Attribute(sKeyName) != null)
@@ -689,9 +688,11 @@ namespace ToolLibrary
                             if (xElement.Attribute(sKeyName).Value == sAttribute)
                             {
                                 sData = xElement.Value;
+                                bAns = true;
                             }
                         }
                     }
+                    if (bAns == false) return false;
                 }
             }
             catch (Exception)
@@ -807,9 +808,8 @@ namespace ToolLibrary
                 }
                 catch (Exception)
                 {
-                    // An unreadable file becomes a bare root. Nothing matches, yet the save below
-                    // still writes it over the file.
-                    xDoc = new XDocument(new XElement(sRootTag));
+                    // An unreadable file is left as it is.
+                    return false;
                 }
             }
             else return false;

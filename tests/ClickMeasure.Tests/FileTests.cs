@@ -37,15 +37,22 @@ public class FileTests
     }
 
     [Fact]
-    public void UnreadableSettingsGiveDefaults()
+    public void UnreadableSettingsGiveDefaultsAndAreNotWrittenOver()
     {
-        File.WriteAllText(App.SettingsFile, "not xml");
-        using (var app = new App(keepSettings: true))
+        foreach (string unreadable in new[] { "not xml", "<OTHER><SETTING Format=\"Digit\">0.0</SETTING></OTHER>" })
         {
-            Assert.Equal(1000, app.Form.Width);
-            Assert.Equal("校正データ1", app.Field<ToolStripComboBox>("tscCalib").Text);
-            Assert.Equal("mm", app.Field<ToolStripLabel>("tsUnit").Text);
-            Assert.Equal("0.00", CGlobal.gsDigit);
+            File.WriteAllText(App.SettingsFile, unreadable);
+            using (var app = new App(keepSettings: true))
+            {
+                Assert.Equal(1000, app.Form.Width);
+                Assert.Equal("校正データ1", app.Field<ToolStripComboBox>("tscCalib").Text);
+                Assert.Equal("mm", app.Field<ToolStripLabel>("tsUnit").Text);
+                Assert.Equal("0.00", CGlobal.gsDigit);
+                // Closing says, once per window value, that the settings could not be written.
+                Assert.Equal(Enumerable.Repeat("設定データの書き込みに失敗しました。", 5),
+                    App.Dialogs(() => app.Form.Close(), Enumerable.Repeat(App.Press("OK"), 5).ToArray()));
+                Assert.Equal(unreadable, File.ReadAllText(App.SettingsFile));
+            }
         }
     }
 
@@ -148,8 +155,8 @@ public class FileTests
                 App.Dialogs(() => app.Menu(menu), App.Choose(path), App.Press("OK"));
                 string[] lines = File.ReadAllLines(path, sjis);
                 Assert.DoesNotContain("old table", lines);
-                Assert.StartsWith(title, lines[1]);
-                Assert.Equal(header, lines[2]);
+                Assert.StartsWith(title, lines[0]);
+                Assert.Equal(header, lines[1]);
                 Assert.Contains(row, lines);
             }
         }
