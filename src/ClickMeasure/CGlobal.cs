@@ -60,9 +60,9 @@ namespace ClickMeasure
         internal static bool gbImageEnter;
         internal static bool gbMeasFlag;
         internal static bool gbAuxFlag;
-        internal static bool gbDrug;
-        internal static bool gbScrDrug;
-        internal static bool gbViewDrug;
+        internal static bool gbDrag;
+        internal static bool gbScrDrag;
+        internal static bool gbViewDrag;
         internal static bool gbClearCellDataFlag;
 
         // ポイント・測定データ

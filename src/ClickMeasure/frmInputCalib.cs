@@ -25,7 +25,7 @@ namespace ClickMeasure
         /// <summary>
         /// 中止されたとき true
         /// </summary>
-        public bool CanselFlag { get; private set; } = true;
+        public bool CancelFlag { get; private set; } = true;
 
         /// <summary>
         /// 校正方向（1:X方向 2:Y方向 3:XY方向）
@@ -50,7 +50,7 @@ namespace ClickMeasure
                 return;
             }
             InputData = dLength;
-            CanselFlag = false;
+            CancelFlag = false;
             DialogResult = DialogResult.OK;
         }
     }

@@ -98,7 +98,7 @@ namespace ClickMeasure
             this.水平補正HToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.垂直補正VToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.画像回転RToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.syukusyouToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.倍率指定ZToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.原寸に戻すOToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.画像移動MToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ヘルプHToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -860,7 +860,7 @@ namespace ClickMeasure
             this.画像処理ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.傾き補正CToolStripMenuItem,
             this.画像回転RToolStripMenuItem,
-            this.syukusyouToolStripMenuItem,
+            this.倍率指定ZToolStripMenuItem,
             this.原寸に戻すOToolStripMenuItem,
             this.画像移動MToolStripMenuItem});
             this.画像処理ToolStripMenuItem.Name = "画像処理ToolStripMenuItem";
@@ -901,13 +901,13 @@ namespace ClickMeasure
             this.画像回転RToolStripMenuItem.Text = "画像回転(&R)";
             this.画像回転RToolStripMenuItem.Click += new System.EventHandler(this.ModeMenu_Click);
             // 
-            // syukusyouToolStripMenuItem
+            // 倍率指定ZToolStripMenuItem
             // 
-            this.syukusyouToolStripMenuItem.Name = "syukusyouToolStripMenuItem";
-            this.syukusyouToolStripMenuItem.Size = new System.Drawing.Size(146, 22);
-            this.syukusyouToolStripMenuItem.Tag = "Zoom";
-            this.syukusyouToolStripMenuItem.Text = "倍率指定(&Z)";
-            this.syukusyouToolStripMenuItem.Click += new System.EventHandler(this.ModeMenu_Click);
+            this.倍率指定ZToolStripMenuItem.Name = "倍率指定ZToolStripMenuItem";
+            this.倍率指定ZToolStripMenuItem.Size = new System.Drawing.Size(146, 22);
+            this.倍率指定ZToolStripMenuItem.Tag = "Zoom";
+            this.倍率指定ZToolStripMenuItem.Text = "倍率指定(&Z)";
+            this.倍率指定ZToolStripMenuItem.Click += new System.EventHandler(this.ModeMenu_Click);
             // 
             // 原寸に戻すOToolStripMenuItem
             // 
@@ -1407,7 +1407,7 @@ namespace ClickMeasure
             this.Name = "frmMain";
             this.Text = "ClickMeasure";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmMain_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.FrmMain_Load);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.frmMain_DragDrop);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.frmMain_DragEnter);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmMain_KeyDown);

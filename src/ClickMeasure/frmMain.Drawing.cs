@@ -489,7 +489,7 @@ namespace ClickMeasure
             // mouse is released elsewhere.
             picViewPoint.MouseCaptureChanged += delegate {
                 if (!picViewPoint.Capture) {
-                    CGlobal.gbViewDrug = false;
+                    CGlobal.gbViewDrag = false;
                 }
             };
             dgvPointData.KeyDown += GridDeleteKey;

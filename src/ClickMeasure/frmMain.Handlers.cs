@@ -37,7 +37,7 @@ namespace ClickMeasure
                     CGlobal.bmScrImg.Width / (double)picSubImage.Width;
                 overviewDragScaleY =
                     CGlobal.bmScrImg.Height / (double)picSubImage.Height;
-                CGlobal.gbViewDrug = true;
+                CGlobal.gbViewDrag = true;
                 // Capture keeps move and up events coming after the cursor leaves the frame.
                 picViewPoint.Capture = true;
             }
@@ -59,7 +59,7 @@ namespace ClickMeasure
 
         private void UpdateOverviewDrag(Point framePosition)
         {
-            if (!CGlobal.gbViewDrug || CGlobal.bmScrImg == null) return;
+            if (!CGlobal.gbViewDrag || CGlobal.bmScrImg == null) return;
 
             Point overviewPoint = picSubImage.PointToClient(
                 picViewPoint.PointToScreen(framePosition));
@@ -82,7 +82,7 @@ namespace ClickMeasure
 
         private void EndOverviewDrag()
         {
-            CGlobal.gbViewDrug = false;
+            CGlobal.gbViewDrag = false;
             picViewPoint.Capture = false;
         }
 

@@ -62,7 +62,7 @@ public partial class frmMain : Form
             snapshotImageSource = CGlobal.bmScrImg;
             snapshotOriginalSource = CGlobal.bmScrOrgImg;
             snapshotRevision = imageRevision;
-            (CGlobal.gbDrug, CGlobal.gbScrDrug, CGlobal.gbViewDrug, CGlobal.gbAuxFlag, CGlobal.giSelPointCnt) = (CGlobal.gsMode == "Text", false, false, false, 0);
+            (CGlobal.gbDrag, CGlobal.gbScrDrag, CGlobal.gbViewDrag, CGlobal.gbAuxFlag, CGlobal.giSelPointCnt) = (CGlobal.gsMode == "Text", false, false, false, 0);
             txtText.Text = state.Text;
             tscTextAngle.Text = state.TextAngle;
             var calibrations = new[] { tsmiCalData1, tsmiCalData2, tsmiCalData3, tsmiCalData4, tsmiCalData5, tsmiCalData6 };

@@ -37,13 +37,13 @@ namespace ClickMeasure
                         // Convert.ToSingle throws FormatException if the angle box does not hold a
                         // number. The angle is passed with its sign flipped.
                         WriteString((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos), txtText.Text, CGlobal.giFontSize, Convert.ToSingle(tscTextAngle.Text) * (-1), new SolidBrush(CGlobal.colFontColor));
-                        CGlobal.gbDrug = false;
+                        CGlobal.gbDrag = false;
                         // Placing a label returns to the mode saved in gsModeBak, so one click
                         // writes exactly one label.
                         ChgMode(CGlobal.gsModeBak);
                         break;
                     case "Move":
-                        CGlobal.gbDrug = true;
+                        CGlobal.gbDrag = true;
                         CGlobal.giDx = e.X;
                         CGlobal.giDy = e.Y;
                         break;
@@ -310,7 +310,7 @@ namespace ClickMeasure
                             frmIC.SetMeasurement = CGlobal.gsCalibrationMeasurement[CGlobal.giCalData];
                             frmIC.ShowDialog();
 
-                            if (frmIC.CanselFlag == true)       //中止的な
+                            if (frmIC.CancelFlag == true)       //中止的な
                             {
                                 frmIC.Close();
                                 frmIC.Dispose();
@@ -627,7 +627,7 @@ namespace ClickMeasure
             else if (e.Button == MouseButtons.Middle)
             {
                 // Middle drag scrolls the view from this starting position.
-                CGlobal.gbScrDrug = true;
+                CGlobal.gbScrDrag = true;
                 CGlobal.giDx = e.X;
                 CGlobal.giDy = e.Y;
             }
@@ -637,7 +637,7 @@ namespace ClickMeasure
                 {
                     case "Text":
                         // The pending label is dropped and the previous mode is restored.
-                        CGlobal.gbDrug = false;
+                        CGlobal.gbDrag = false;
                         ChgMode(CGlobal.gsModeBak);
                         ReDrawImg(CGlobal.giScrXPos, CGlobal.giScrYPos, CGlobal.giScrWid, CGlobal.giScrHgt);
                         break;

@@ -25,7 +25,7 @@ namespace ClickMeasure
             UpdateImagePosition(e.X, e.Y);
 
             // 画像補正時のマウス移動処理を移動
-            if (CGlobal.gbDrug == true)
+            if (CGlobal.gbDrag == true)
             {
                 switch (CGlobal.gsMode)
                 {
@@ -86,7 +86,7 @@ namespace ClickMeasure
             }
 
             //★スクロールバー用
-            if (CGlobal.gbScrDrug == true)
+            if (CGlobal.gbScrDrag == true)
             {
                 // カーソルの動いた分画像を移動する
                 CGlobal.giScrXPos -= DragStep(CGlobal.giMouseXPos - CGlobal.giDx, ref dragRestX);
@@ -149,11 +149,11 @@ namespace ClickMeasure
         /// <remarks></remarks>
         private void PicImage_MouseUp(object sender, MouseEventArgs e)
         {
-            // Only a Move drag ends here. In Text mode gbDrug stays set, so the text keeps
+            // Only a Move drag ends here. In Text mode gbDrag stays set, so the text keeps
             // following the cursor after the button is released.
-            if (CGlobal.gbDrug == true && CGlobal.gsMode == "Move")
+            if (CGlobal.gbDrag == true && CGlobal.gsMode == "Move")
             {
-                CGlobal.gbDrug = false;
+                CGlobal.gbDrag = false;
             }
 
             // サブ画像を元にもどす
@@ -163,9 +163,9 @@ namespace ClickMeasure
             ViewPointReDraw();
 
             //★スクロールバー用
-            if (CGlobal.gbScrDrug == true)
+            if (CGlobal.gbScrDrag == true)
             {
-                CGlobal.gbScrDrug = false;
+                CGlobal.gbScrDrag = false;
             }
         }
 
@@ -283,7 +283,7 @@ namespace ClickMeasure
             // This stops the rubber-band line in MouseMove until new points are clicked, and ends
             // a pending label drag (Text sets it again).
             CGlobal.gbMeasFlag = false;
-            CGlobal.gbDrug = false;
+            CGlobal.gbDrag = false;
             switch (CGlobal.gsMode)
             {
                 case "Text": // テキストを記入します。
@@ -291,7 +291,7 @@ namespace ClickMeasure
                         this.tsbText.Checked = true;
 
                         CGlobal.gsTeachMsg = "テキストを記入します。記入したい位置でクリックしてください。";
-                        CGlobal.gbDrug = true;
+                        CGlobal.gbDrag = true;
                         break;
                     }
                 // 点の座標を求めます。
@@ -345,7 +345,7 @@ namespace ClickMeasure
                         if (CGlobal.gbMeasurementText == true)
                         {
                             // Recursive mode switch: ChangeModeCore("Text") runs inside this call
-                            // and sets gsMode to "Text" and gbDrug. Its Text branch does not call
+                            // and sets gsMode to "Text" and gbDrag. Its Text branch does not call
                             // ClearGridSel, so the lines after this can still read giSelPointData
                             // and giPointNo. SetWriteText and the text angle have to be set before
                             // this call so the text is ready when Text mode starts.

@@ -96,7 +96,7 @@ namespace ClickMeasure
         private ToolStripMenuItem tsmiCalData3;
         private ToolStripMenuItem tsmiCalData4;
         private ToolStripMenuItem tsmiCalData5;
-        private ToolStripMenuItem syukusyouToolStripMenuItem;
+        private ToolStripMenuItem 倍率指定ZToolStripMenuItem;
         private ToolStripButton tsbCorrectionV;
         private ToolStripMenuItem 基準点設定RToolStripMenuItem;
         private ToolStripButton tsbRefPoint;
@@ -169,7 +169,7 @@ namespace ClickMeasure
             InitializeEditingTools();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void FrmMain_Load(object sender, EventArgs e)
         {
             // Definition of Attribute
             String sVer = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();

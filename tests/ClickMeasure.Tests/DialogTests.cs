@@ -122,10 +122,10 @@ public class DialogTests
             app.Tool("Point");
             Action<Form> type(string value) => f => { App.Type(f, "txtValue", value); App.Press("OK")(f); };
             foreach (string wrong in new[] { "40", "x" })
-                Assert.Equal(new[] { "倍率入力", "倍率は0.05～32の数値を入力してください。" }, App.Dialogs(() => app.Menu("syukusyouToolStripMenuItem"), type(wrong), App.Press("OK")));
-            App.Dialogs(() => app.Menu("syukusyouToolStripMenuItem"), App.Press("キャンセル"));
+                Assert.Equal(new[] { "倍率入力", "倍率は0.05～32の数値を入力してください。" }, App.Dialogs(() => app.Menu("倍率指定ZToolStripMenuItem"), type(wrong), App.Press("OK")));
+            App.Dialogs(() => app.Menu("倍率指定ZToolStripMenuItem"), App.Press("キャンセル"));
             Assert.Equal("100%", app.Field<ToolStripLabel>("tslZoomLabel").Text);
-            App.Dialogs(() => app.Menu("syukusyouToolStripMenuItem"), type("2.5"));
+            App.Dialogs(() => app.Menu("倍率指定ZToolStripMenuItem"), type("2.5"));
             Assert.Equal("250%", app.Field<ToolStripLabel>("tslZoomLabel").Text);
             // The mode picked before the zoom still takes clicks.
             Assert.Equal("Point", CGlobal.gsMode);
