@@ -17,14 +17,15 @@ namespace ClickMeasure
         private void PicImageMouseDownCore(object sender, MouseEventArgs e)
         {
             int i = 0;
-            int x = 0;
-            int y=0;
+            int iCx = 0;
+            int iCy = 0;
+            int iR = 0;
             double angle=0;
             double dblDx=0;
             double dblDy=0;
             double dblPa=0;
             double dblMenseki=0;
-            Bitmap g;
+            Bitmap bmp;
             string str = "";
 
             // With no image loaded nothing happens, and the final refresh is skipped as well.
@@ -36,7 +37,7 @@ namespace ClickMeasure
                     case "Text":
                         // Convert.ToSingle throws FormatException if the angle box does not hold a
                         // number. The angle is passed with its sign flipped.
-                        WriteString((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos), txtText.Text, CGlobal.giFontSize, Convert.ToSingle(tscTextAngle.Text) * (-1), new SolidBrush(CGlobal.colFontColor));
+                        WriteString(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos, txtText.Text, CGlobal.giFontSize, Convert.ToSingle(tscTextAngle.Text) * (-1), new SolidBrush(CGlobal.colFontColor));
                         CGlobal.gbDrag = false;
                         // Placing a label returns to the mode saved in gsModeBak, so one click
                         // writes exactly one label.
@@ -49,14 +50,14 @@ namespace ClickMeasure
                         break;
                     case "Point":
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
                         break;
                     case "RefPoint":
                         // Each point mode ignores the click once giSelPointCnt equals the number
                         // of points that mode needs: 1, 2, 3 or 4.
                         if (CGlobal.giSelPointCnt == 1) break;
                         SetPointData("基準点", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetRefPoint((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetRefPoint(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
                         ChgMode(CGlobal.gsModeBak);
                         break;
                     case "Correction":         //イメージ自動補正　水平
@@ -64,16 +65,16 @@ namespace ClickMeasure
 
                         // Store first, then count, so the first click fills slot 0 and the second
                         // fills slot 1.
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
                         // The start of the auxiliary line uses control coordinates (e.X, e.Y), not
                         // the image coordinates stored above. gbMeasFlag stays true while a
                         // measurement is waiting for more points.
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         if (CGlobal.giPointCount == 2)
@@ -96,10 +97,10 @@ namespace ClickMeasure
 
                             // A copy of the screen image serves as the rotation source, because
                             // the destination field is replaced during the call.
-                            g = new Bitmap(CGlobal.bmScrImg.Width, CGlobal.bmScrImg.Height);
-                            Graphics gfg = Graphics.FromImage(g);
-                            gfg.DrawImage(CGlobal.bmScrImg, 0, 0);
-                            gfg.Dispose();
+                            bmp = new Bitmap(CGlobal.bmScrImg.Width, CGlobal.bmScrImg.Height);
+                            Graphics gra = Graphics.FromImage(bmp);
+                            gra.DrawImage(CGlobal.bmScrImg, 0, 0);
+                            gra.Dispose();
 
                             frmMessage frmMsg = new frmMessage();
                             frmMsg.Left = this.Left + picImage.Left + (picImage.Width / 2) - (frmMsg.Width / 2);
@@ -118,8 +119,8 @@ namespace ClickMeasure
                             // Rotation assigning a new bitmap to the field; if it kept the same
                             // object, the image now on display would be disposed.
                             Bitmap bm = CGlobal.bmScrImg;
-                            ImageProcessor.CImgProc.Rotation(g, ref CGlobal.bmScrImg, angle, (CGlobal.bmScrImg.Width / 2), (CGlobal.bmScrImg.Height / 2));
-                            bm.Dispose(); ;
+                            ImageProcessor.CImgProc.Rotation(bmp, ref CGlobal.bmScrImg, angle, (CGlobal.bmScrImg.Width / 2), (CGlobal.bmScrImg.Height / 2));
+                            bm.Dispose();
                             ReDrawImg(CGlobal.giScrXPos, CGlobal.giScrYPos, CGlobal.giScrWid, CGlobal.giScrHgt);
                             ReDrawSubImg();
                             // The rotated image becomes the new original, and the measurement data
@@ -135,13 +136,13 @@ namespace ClickMeasure
                     case "CorrectionV":         //イメージ自動補正　垂直
                         if (CGlobal.giSelPointCnt == 2) break;
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         if (CGlobal.giPointCount == 2)
@@ -155,10 +156,10 @@ namespace ClickMeasure
                             // -90°, and adding 90 gives 0°.
                             angle = Math.Atan2((CGlobal.giPointDataY[0] - CGlobal.giPointDataY[1]), (CGlobal.giPointDataX[1] - CGlobal.giPointDataX[0])) * 180 / Math.PI + 90;
 
-                            g = new Bitmap(CGlobal.bmScrImg.Width, CGlobal.bmScrImg.Height);
-                            Graphics gfg = Graphics.FromImage(g);
-                            gfg.DrawImage(CGlobal.bmScrImg, 0, 0);
-                            gfg.Dispose();
+                            bmp = new Bitmap(CGlobal.bmScrImg.Width, CGlobal.bmScrImg.Height);
+                            Graphics gra = Graphics.FromImage(bmp);
+                            gra.DrawImage(CGlobal.bmScrImg, 0, 0);
+                            gra.Dispose();
 
                             frmMessage frmMsg = new frmMessage();
                             frmMsg.Left = this.Left + picImage.Left + (picImage.Width / 2) - (frmMsg.Width / 2);
@@ -170,8 +171,8 @@ namespace ClickMeasure
                             Application.DoEvents();
 
                             Bitmap bm = CGlobal.bmScrImg;
-                            ImageProcessor.CImgProc.Rotation(g, ref CGlobal.bmScrImg, angle, (CGlobal.bmScrImg.Width / 2), (CGlobal.bmScrImg.Height / 2));
-                            bm.Dispose(); ;
+                            ImageProcessor.CImgProc.Rotation(bmp, ref CGlobal.bmScrImg, angle, (CGlobal.bmScrImg.Width / 2), (CGlobal.bmScrImg.Height / 2));
+                            bm.Dispose();
                             ReDrawImg(CGlobal.giScrXPos, CGlobal.giScrYPos, CGlobal.giScrWid, CGlobal.giScrHgt);
                             ReDrawSubImg();
                             ReplaceBitmap(ref CGlobal.bmScrOrgImg, (Bitmap)CGlobal.bmScrImg.Clone());
@@ -186,38 +187,36 @@ namespace ClickMeasure
                         if (CGlobal.giSelPointCnt == 3) break;
 
                         SetPointData("円弧点", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
                         if (CGlobal.giPointCount == 3)
                         {
-                            // After this call, i and x are used as the centre's X and Y and y as
-                            // the radius in image pixels. The loop variable names are reused for
-                            // these values.
+                            // The centre and the radius in image pixels.
                             ImageProcessor.CImgProc.CalcCircle(CGlobal.giPointDataX[0], CGlobal.giPointDataY[0],
                                                             CGlobal.giPointDataX[1], CGlobal.giPointDataY[1],
                                                             CGlobal.giPointDataX[2], CGlobal.giPointDataY[2],
-                                                            ref i, ref x, ref y);
+                                                            ref iCx, ref iCy, ref iR);
 
                             // A full circle from 0 to 360 degrees through the three clicked
                             // points.
-                            SetCircleImg(i, x, y, 0, 360, System.Drawing.Color.Red);
+                            SetCircleImg(iCx, iCy, iR, 0, 360, System.Drawing.Color.Red);
 
                             // The radius line points up and to the right at 30°, and Y is
                             // subtracted because image Y grows downward. With a radius of 100,
-                            // dblDx = 86 and dblDy = 50 after truncation, so the line ends at
-                            // (cx+86, cy-50).
-                            dblDx = (int)(y * Math.Cos(Math.PI / 6));
-                            dblDy = (int)(y * Math.Sin(Math.PI / 6));
-                            SetLine(i, x, i + (int)dblDx, x - (int)dblDy, true, true);
+                            // dblDx = 86 and dblDy = 49 after truncation (Math.Sin(Math.PI / 6)
+                            // is just under 0.5), so the line ends at (cx+86, cy-49).
+                            dblDx = (int)(iR * Math.Cos(Math.PI / 6));
+                            dblDy = (int)(iR * Math.Sin(Math.PI / 6));
+                            SetLine(iCx, iCy, iCx + (int)dblDx, iCy - (int)dblDy, true, true);
                             // The radius is calibrated along the drawn line's own angle, so
                             // unequal X and Y calibrations are blended by direction. It is then
                             // divided by gdZoom like every other length.
-                            SetWriteText((CalibDpi(y, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(i, x, i + (int)dblDx, x - (int)dblDy)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
+                            SetWriteText((CalibDpi(iR, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iCx, iCy, iCx + (int)dblDx, iCy - (int)dblDy)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                             // The label angle matches the 30° radius line. When gbMeasurementText
                             // is set, the next left click places the label.
                             tscTextAngle.Text = "30";
@@ -225,13 +224,13 @@ namespace ClickMeasure
 
                             str = CGlobal.giPointNo[0].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[2].ToString();
                             SetMeasData("半径", str,
-                                        (CalibDpi(y, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(i, x, i + (int)dblDx, x - (int)dblDy)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit),
+                                        (CalibDpi(iR, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iCx, iCy, iCx + (int)dblDx, iCy - (int)dblDy)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit),
                                         CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
 
                             // The centre is recorded as a numbered point too. The count is reset
                             // so the next click starts a new circle.
-                            SetPointData("円中心点", i, x);
-                            SetPointImg(i, x);
+                            SetPointData("円中心点", iCx, iCy);
+                            SetPointImg(iCx, iCy);
                             CGlobal.giPointCount = 0;
                         }
                         break;
@@ -239,15 +238,15 @@ namespace ClickMeasure
                         if (CGlobal.giSelPointCnt == 2) break;
 
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount - 1] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount - 1] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount - 1] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount - 1] = CGlobal.giImgPtYPos;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         if (CGlobal.giPointCount == 2 )
@@ -262,13 +261,13 @@ namespace ClickMeasure
                             dblPa = Math.Atan2(CGlobal.giPointDataY[1] - CGlobal.giPointDataY[0], CGlobal.giPointDataX[1] - CGlobal.giPointDataX[0]);
                             dblDy = dblDx / 2;
 
-                            i = (int)Math.Round(dblDy * Math.Cos(dblPa)) + CGlobal.giPointDataX[0];
-                            x = (int)Math.Round(dblDy * Math.Sin(dblPa)) + CGlobal.giPointDataY[0];
+                            iCx = (int)Math.Round(dblDy * Math.Cos(dblPa)) + CGlobal.giPointDataX[0];
+                            iCy = (int)Math.Round(dblDy * Math.Sin(dblPa)) + CGlobal.giPointDataY[0];
 
                             SetLine(CGlobal.giPointDataX[0], CGlobal.giPointDataY[0], CGlobal.giPointDataX[1], CGlobal.giPointDataY[1], false, false);
 
-                            SetPointData("中心点", i, x);
-                            SetPointImg(i, x);
+                            SetPointData("中心点", iCx, iCy);
+                            SetPointImg(iCx, iCy);
 
                             CGlobal.giPointCount = 0;
                         }
@@ -287,13 +286,13 @@ namespace ClickMeasure
                             return;
                         }
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         if (CGlobal.giPointCount == 2)
@@ -400,10 +399,10 @@ namespace ClickMeasure
                         }
 
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         // The first bool is set only on the segment leaving the first point, and
                         // the second only on the segment reaching the last point (see the
@@ -414,8 +413,8 @@ namespace ClickMeasure
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         break;
@@ -423,15 +422,15 @@ namespace ClickMeasure
                         if (CGlobal.giSelPointCnt == 2) break;
 
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         if (CGlobal.giPointCount == 2)
@@ -462,15 +461,15 @@ namespace ClickMeasure
                         if (CGlobal.giSelPointCnt == 2) break;
 
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount - 1] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount - 1] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount - 1] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount - 1] = CGlobal.giImgPtYPos;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         if (CGlobal.giPointCount == 2)
@@ -505,15 +504,15 @@ namespace ClickMeasure
                         if (CGlobal.giSelPointCnt == 2) break;
 
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
                         CGlobal.giPointDataX[CGlobal.giPointCount - 1] = CGlobal.giImgPtXPos;
                         CGlobal.giPointDataY[CGlobal.giPointCount - 1] = CGlobal.giImgPtYPos;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         if (CGlobal.giPointCount == 2)
@@ -551,15 +550,15 @@ namespace ClickMeasure
                         if (CGlobal.giSelPointCnt == 4) break;
 
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         // After the first pair of clicks, the first line is drawn and the
@@ -574,14 +573,14 @@ namespace ClickMeasure
                         {
                             CGlobal.gbMeasFlag = false;
 
-                            double dblDx2 = Math.Atan2(CGlobal.giPointDataY[1] - CGlobal.giPointDataY[0],CGlobal.giPointDataX[1] - CGlobal.giPointDataX[0]) * 180 / Math.PI;
-                            double dblDy2 = Math.Atan2(CGlobal.giPointDataY[3] - CGlobal.giPointDataY[2], CGlobal.giPointDataX[3] - CGlobal.giPointDataX[2]) * 180 / Math.PI;
+                            double dblAngle1 = Math.Atan2(CGlobal.giPointDataY[1] - CGlobal.giPointDataY[0],CGlobal.giPointDataX[1] - CGlobal.giPointDataX[0]) * 180 / Math.PI;
+                            double dblAngle2 = Math.Atan2(CGlobal.giPointDataY[3] - CGlobal.giPointDataY[2], CGlobal.giPointDataX[3] - CGlobal.giPointDataX[2]) * 180 / Math.PI;
 
                             // Each Atan2 gives a direction in (-180, 180], so the raw difference
                             // lies in [0, 360) and is folded into [0, 180]. Directions of 30° and
                             // 120° give 90. Directions of -150° and 100° give 250, which folds to
                             // 360 - 250 = 110.
-                            angle = Math.Abs(dblDx2 - dblDy2);
+                            angle = Math.Abs(dblAngle1 - dblAngle2);
                             if (angle > 180) angle = 360 - angle;
 
                             str = CGlobal.giPointNo[0].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[3].ToString();
@@ -607,18 +606,18 @@ namespace ClickMeasure
                             break;
                         }
                         SetPointData("点指定", CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
-                        SetPointImg((int)(CGlobal.giImgPtXPos), (int)(CGlobal.giImgPtYPos));
+                        SetPointImg(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos);
 
-                        CGlobal.giPointDataX[CGlobal.giPointCount] = (int)(CGlobal.giImgPtXPos);
-                        CGlobal.giPointDataY[CGlobal.giPointCount] = (int)(CGlobal.giImgPtYPos);
+                        CGlobal.giPointDataX[CGlobal.giPointCount] = CGlobal.giImgPtXPos;
+                        CGlobal.giPointDataY[CGlobal.giPointCount] = CGlobal.giImgPtYPos;
 
                         if (CGlobal.giPointCount == 1) SetLine(CGlobal.giPointDataX[CGlobal.giPointCount - 1], CGlobal.giPointDataY[CGlobal.giPointCount - 1], CGlobal.giPointDataX[CGlobal.giPointCount], CGlobal.giPointDataY[CGlobal.giPointCount], false, false);
                         if (CGlobal.giPointCount > 1) SetLine(CGlobal.giPointDataX[CGlobal.giPointCount - 1], CGlobal.giPointDataY[CGlobal.giPointCount - 1], CGlobal.giPointDataX[CGlobal.giPointCount], CGlobal.giPointDataY[CGlobal.giPointCount], false, false);
 
                         CGlobal.giPointCount = CGlobal.giPointCount + 1;
 
-                        CGlobal.giAuxLineX1[0] = (int)e.X;
-                        CGlobal.giAuxLineY1[0] = (int)e.Y;
+                        CGlobal.giAuxLineX1[0] = e.X;
+                        CGlobal.giAuxLineY1[0] = e.Y;
                         CGlobal.gbMeasFlag = true;
 
                         break;
@@ -707,7 +706,6 @@ namespace ClickMeasure
                         CGlobal.gbMeasFlag = false;
 
                         str = "";
-                        int ipo = 0;
                         double[] x1 = new double[CGlobal.giPointCount];
                         double[] y1 = new double[CGlobal.giPointCount];
 
@@ -718,9 +716,8 @@ namespace ClickMeasure
                             // Vertices are converted to calibrated units per axis and divided by
                             // gdZoom before AreaCalc.
                             // The result is labelled in the squared unit.
-                            x1[ipo] = CalibDpi(CGlobal.giPointDataX[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom;
-                            y1[ipo] = CalibDpi(CGlobal.giPointDataY[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom;
-                            ipo++;
+                            x1[i] = CalibDpi(CGlobal.giPointDataX[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom;
+                            y1[i] = CalibDpi(CGlobal.giPointDataY[i], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom;
                             str = str + CGlobal.giPointNo[i].ToString() + ",";
                         }
                         str = str.Substring(0, str.Length - 1);

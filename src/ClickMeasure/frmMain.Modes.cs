@@ -29,7 +29,7 @@ namespace ClickMeasure
             {
                 switch (CGlobal.gsMode)
                 {
-                    case var @case when @case == "Move":
+                    case "Move":
                         // カーソルの動いた分画像を移動する
                         CGlobal.giScrXPos -= DragStep(CGlobal.giMouseXPos - CGlobal.giDx, ref dragRestX);
                         // Screen-pixel movement divided by viewZoom gives image pixels, so at
@@ -56,7 +56,7 @@ namespace ClickMeasure
                         ReDrawImg(CGlobal.giScrXPos, CGlobal.giScrYPos, CGlobal.giScrWid, CGlobal.giScrHgt);
 
                         break;
-                    case var case1 when case1 == "Text":
+                    case "Text":
                         // メインフレーム上に記入する
                         WriteAuxString(CGlobal.giImgPtXPos, CGlobal.giImgPtYPos, txtText.Text, CGlobal.giFontSize, Convert.ToSingle(tscTextAngle.Text) * -1, new SolidBrush(CGlobal.colFontColor));
                         break;
@@ -237,7 +237,7 @@ namespace ClickMeasure
         {
             int i;
             double dx, dy, r, temp;
-            int iGx = 0, iGy = 0, degree = 0;
+            int iGx = 0, iGy = 0, iR = 0;
             string bb;
 
             // Any mode change discards the points clicked so far in the previous mode.
@@ -324,22 +324,22 @@ namespace ClickMeasure
                             break;
                         }
 
-                        ImageProcessor.CImgProc.CalcCircle(CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1], CGlobal.giSelPointDataY[1], CGlobal.giSelPointDataX[2], CGlobal.giSelPointDataY[2], ref iGx, ref iGy, ref degree);
+                        ImageProcessor.CImgProc.CalcCircle(CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1], CGlobal.giSelPointDataY[1], CGlobal.giSelPointDataX[2], CGlobal.giSelPointDataY[2], ref iGx, ref iGy, ref iR);
 
-                        SetCircleImg(iGx, iGy, degree, 0f, 360f, Color.Red);
+                        SetCircleImg(iGx, iGy, iR, 0f, 360f, Color.Red);
 
                         // channge meas to text
-                        int gx2 = (int)(degree * Math.Cos(Math.PI / 6));
+                        int gx2 = (int)(iR * Math.Cos(Math.PI / 6));
                         // The radius line ends 30° above the horizontal: gx2 = r·cos30° and gy2 =
                         // r·sin30°, each truncated. With r = 100 this gives gx2 = 86 and gy2 = 49,
                         // because Math.Sin(Math.PI / 6) comes out just under 0.5. gy2 is
                         // subtracted below because image y grows downward.
-                        int gy2 = (int)(degree * Math.Sin(Math.PI / 6));
+                        int gy2 = (int)(iR * Math.Sin(Math.PI / 6));
                         SetLine(iGx, iGy, iGx + gx2, iGy - gy2, bounding: true, arrow: true);
-                        // The value in degree is used as the radius in pixels. CalibDpi gets the
-                        // angle of the drawn radius line, so the X and Y calibration data apply
-                        // along that direction. The result is then divided by gdZoom.
-                        dx = CalibDpi(degree, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iGx, iGy, iGx + gx2, iGy - gy2)) / CGlobal.gdZoom;
+                        // iR is the radius in pixels. CalibDpi gets the angle of the drawn
+                        // radius line, so the X and Y calibration data apply along that
+                        // direction. The result is then divided by gdZoom.
+                        dx = CalibDpi(iR, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iGx, iGy, iGx + gx2, iGy - gy2)) / CGlobal.gdZoom;
                         SetWriteText(dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         this.tscTextAngle.Text = "30";
                         if (CGlobal.gbMeasurementText == true)
@@ -354,7 +354,7 @@ namespace ClickMeasure
 
                         // Point numbers are listed from the last selected to the first.
                         bb = CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
-                        SetMeasData("半径", bb, (CalibDpi(degree, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iGx, iGy, iGx + gx2, iGy - gy2)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
+                        SetMeasData("半径", bb, (CalibDpi(iR, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iGx, iGy, iGx + gx2, iGy - gy2)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         SetPointData("円中心点", iGx, iGy);
                         SetPointImg(iGx, iGy);
                         ClearGridSel();
@@ -594,10 +594,10 @@ namespace ClickMeasure
                             break;
                         }
 
-                        double rddx = Math.Atan2(Convert.ToDouble(CGlobal.giSelPointDataY[0]) - Convert.ToDouble(CGlobal.giSelPointDataY[1]), Convert.ToDouble(CGlobal.giSelPointDataX[1]) - Convert.ToDouble(CGlobal.giSelPointDataX[0])) * 180 / Math.PI;
-                        double rddy = Math.Atan2(Convert.ToDouble(CGlobal.giSelPointDataY[2]) - Convert.ToDouble(CGlobal.giSelPointDataY[3]), Convert.ToDouble(CGlobal.giSelPointDataX[3]) - Convert.ToDouble(CGlobal.giSelPointDataX[2])) * 180 / Math.PI;
+                        double dAngle1 = Math.Atan2(CGlobal.giSelPointDataY[0] - CGlobal.giSelPointDataY[1], CGlobal.giSelPointDataX[1] - CGlobal.giSelPointDataX[0]) * 180 / Math.PI;
+                        double dAngle2 = Math.Atan2(CGlobal.giSelPointDataY[2] - CGlobal.giSelPointDataY[3], CGlobal.giSelPointDataX[3] - CGlobal.giSelPointDataX[2]) * 180 / Math.PI;
 
-                        dx = Math.Abs(rddx - rddy);
+                        dx = Math.Abs(dAngle1 - dAngle2);
                         if (dx > 180)
                         {
                             // Example: 170° and −170° give 340, which folds to 360 − 340 = 20.
@@ -769,12 +769,12 @@ namespace ClickMeasure
                                 CGlobal.gImg.Dispose();
 
                                 // 実行中メッセージを表示
-                                frmMessage frmMessage = new frmMessage();
-                                frmMessage.Left = this.Left + picImage.Left + picImage.Width / 2 - frmMessage.Width / 2;
-                                frmMessage.Top = this.Top + picImage.Top + picImage.Height / 2 - frmMessage.Height / 2;
-                                frmMessage.TopMost = true;
-                                frmMessage.MsgBoard("【画像処理中】");
-                                frmMessage.Show();
+                                frmMessage frmMsg = new frmMessage();
+                                frmMsg.Left = this.Left + picImage.Left + picImage.Width / 2 - frmMsg.Width / 2;
+                                frmMsg.Top = this.Top + picImage.Top + picImage.Height / 2 - frmMsg.Height / 2;
+                                frmMsg.TopMost = true;
+                                frmMsg.MsgBoard("【画像処理中】");
+                                frmMsg.Show();
                                 // The form is disabled so no clicks reach it during the rotation,
                                 // which blocks the UI thread. DoEvents lets the message window
                                 // paint first.
@@ -783,14 +783,14 @@ namespace ClickMeasure
                                 // 表示を更新する
                                 Application.DoEvents();
 
-                                // p keeps the bitmap that CGlobal.bmScrImg pointed to before the
+                                // bm keeps the bitmap that CGlobal.bmScrImg pointed to before the
                                 // call and is disposed once Rotation returns.
-                                var p = CGlobal.bmScrImg;
+                                var bm = CGlobal.bmScrImg;
 
                                 // The rotation centre is the middle of the image, truncated: an
                                 // image 641 px wide turns about x = 320.
                                 ImageProcessor.CImgProc.Rotation(bmp, ref CGlobal.bmScrImg, dx, (int)(CGlobal.bmScrImg.Width / 2.0), (int)(CGlobal.bmScrImg.Height / 2.0));
-                                p.Dispose();
+                                bm.Dispose();
 
                                 // 再描画
                                 ReDrawImg(CGlobal.giScrXPos, CGlobal.giScrYPos, CGlobal.giScrWid, CGlobal.giScrHgt);
@@ -811,8 +811,8 @@ namespace ClickMeasure
                                 // longer match the rotated image. Focus goes back to the form once
                                 // it is enabled again.
                                 this.Focus();
-                                frmMessage.Close();
-                                frmMessage.Dispose();
+                                frmMsg.Close();
+                                frmMsg.Dispose();
 
                             }
                             else frmInput.Dispose();
