@@ -126,10 +126,10 @@ namespace ClickMeasure
             dgvPointData[1, CGlobal.giPntRows].Value = sItem;                                   //項目
             // X is measured from the reference point with the X factor (angle 0), then divided by
             // gdZoom.
-            dgvPointData[2, CGlobal.giPntRows].Value = ((double)(CalibDpi(iX - CGlobal.giRefXPos, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom)).ToString(CGlobal.gsDigit);//相対座標X           
+            dgvPointData[2, CGlobal.giPntRows].Value = (CalibDpi(iX - CGlobal.giRefXPos, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom).ToString(CGlobal.gsDigit);//相対座標X           
             // Y uses the Y factor (angle 90) and is negated so that points above the reference
             // point come out positive.
-            dgvPointData[3, CGlobal.giPntRows].Value = ((double)(CalibDpi(iY - CGlobal.giRefYPos, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom * -1)).ToString(CGlobal.gsDigit);//相対座標Y
+            dgvPointData[3, CGlobal.giPntRows].Value = (CalibDpi(iY - CGlobal.giRefYPos, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom * -1).ToString(CGlobal.gsDigit);//相対座標Y
             dgvPointData[4, CGlobal.giPntRows].Value = CGlobal.gsCalibrationMeasurement[CGlobal.giCalData];//単位
 
             CGlobal.giPointNoCnt++;

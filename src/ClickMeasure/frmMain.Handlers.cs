@@ -686,11 +686,10 @@ namespace ClickMeasure
                 double dDetA = 0, dArea = 0;
                 for (int i = 0; i < iPointCount - 1; ++i)
                 {
-                    // Shoelace formula over the polygon's vertices. The index expressions reduce
-                    // to i and i + 1, and the closing term joins the last vertex to the first.
-                    // Example: the square (0,0),(2,0),(2,2),(0,2) sums to 8, giving an area of 4.
-                    dDetA += dPosX[iPointCount - (iPointCount - i)] * dPosY[iPointCount - (iPointCount - (i + 1))]
-                         - dPosX[iPointCount - (iPointCount - (i + 1))] * dPosY[iPointCount - (iPointCount - i)];
+                    // Shoelace formula over the polygon's vertices; the closing term joins the
+                    // last vertex to the first. Example: the square (0,0),(2,0),(2,2),(0,2) sums
+                    // to 8, giving an area of 4.
+                    dDetA += dPosX[i] * dPosY[i + 1] - dPosX[i + 1] * dPosY[i];
                 }
                 dDetA += dPosX[iPointCount - 1] * dPosY[0] - dPosX[0] * dPosY[iPointCount - 1];
 
@@ -829,14 +828,14 @@ namespace ClickMeasure
                 // The source region is the zoom box size divided by twice the view zoom, so the
                 // zoom box always magnifies twice as much as the main view. Example: a 200×200 box
                 // at zoom 1 shows 100×100 image pixels.
-                float fViewHeight = (float)((picZoom.Width / (2 * viewZoom)));
-                float fViewWidth = (float)((picZoom.Height / (2 * viewZoom)));
+                float fViewWidth = (float)(picZoom.Width / (2 * viewZoom));
+                float fViewHeight = (float)(picZoom.Height / (2 * viewZoom));
 
                 RectangleF RecSource = new RectangleF(
-                    (float)(CGlobal.giImgPtXPos - (fViewHeight / 2)),
-                    (float)(CGlobal.giImgPtYPos - (fViewWidth / 2)),
-                    fViewHeight,
-                    fViewWidth);
+                    CGlobal.giImgPtXPos - fViewWidth / 2,
+                    CGlobal.giImgPtYPos - fViewHeight / 2,
+                    fViewWidth,
+                    fViewHeight);
 
                 Rectangle RecDestination = new Rectangle(0, 0, picZoom.Width, picZoom.Height);
 
@@ -844,8 +843,8 @@ namespace ClickMeasure
                 CGlobal.gImg.Clear(picZoom.BackColor);
                 CGlobal.gImg.DrawImage(bmSrc, RecDestination, RecSource, GraphicsUnit.Pixel);
                 // Red crosshair marks the point under the cursor at the box centre.
-                CGlobal.gImg.DrawLine(Pens.Red, (int)(picZoom.Width / 2), 0, (int)(picZoom.Width / 2), picZoom.Height);
-                CGlobal.gImg.DrawLine(Pens.Red, 0, (int)(picZoom.Height / 2), picZoom.Width, (int)(picZoom.Height / 2));
+                CGlobal.gImg.DrawLine(Pens.Red, picZoom.Width / 2, 0, picZoom.Width / 2, picZoom.Height);
+                CGlobal.gImg.DrawLine(Pens.Red, 0, picZoom.Height / 2, picZoom.Width, picZoom.Height / 2);
 
                 CGlobal.imgZoomDoubleBuffer.Refresh();
                 return true;
@@ -871,7 +870,7 @@ namespace ClickMeasure
             {
                 // The source size shrinks as the zoom grows. Example: an 800×600 frame at zoom 2
                 // shows 400×300 canvas pixels.
-                RectangleF RecSource = new RectangleF((float)iX, (float)iY, (float)(picImage.Width / viewZoom), (float)(picImage.Height / viewZoom));
+                RectangleF RecSource = new RectangleF(iX, iY, (float)(picImage.Width / viewZoom), (float)(picImage.Height / viewZoom));
 
                 Rectangle RecDestination = new Rectangle(0, 0, picImage.Width, picImage.Height);
 

@@ -374,10 +374,8 @@ namespace ClickMeasure
         {
             if (CGlobal.gbImageEnter)
             {
-                int x = 0;
-                int y = 0;
-                x = Cursor.Position.X;
-                y = Cursor.Position.Y;
+                int x = Cursor.Position.X;
+                int y = Cursor.Position.Y;
                 switch (e.KeyData)
                 {
                     case Keys.Up:

@@ -46,15 +46,14 @@ namespace ImageProcessor
 				{
 					int iOffset = (iX * 4) + (iY * iStride * 4);
 
-					// A Format32bppArgb pixel is laid out in memory as B, G, R, A, so the byte
-					// read into r is blue and gets weight 114 below.
-					r = srcPixel[iOffset];
+					// A Format32bppArgb pixel is laid out in memory as B, G, R, A.
+					b = srcPixel[iOffset];
 					g = srcPixel[iOffset + 1];
-					b = srcPixel[iOffset + 2];
+					r = srcPixel[iOffset + 2];
 
 					// Example: B=0, G=0, R=255 gives 255*299/1000 = 76. All bytes at 255 give 255,
 					// so the result always fits a byte.
-					Byte gray = (Byte)(((r * 114) + (g * 587) + (b * 299)) / 1000);
+					Byte gray = (Byte)(((b * 114) + (g * 587) + (r * 299)) / 1000);
 					destPixel[iOffset] = gray;
 					destPixel[iOffset + 1] = gray;
 					destPixel[iOffset + 2] = gray;
@@ -102,13 +101,13 @@ namespace ImageProcessor
 				{
 					int iOffset = (iX * 4) + (iY * iStride * 4);
 
-					r = srcPixel[iOffset];
+					b = srcPixel[iOffset];
 					g = srcPixel[iOffset + 1];
-					b = srcPixel[iOffset + 2];
+					r = srcPixel[iOffset + 2];
 
 					// Example: B=G=R=100 gives 100000/1000 = 100, so iThreshold 100 makes the
 					// pixel white and 101 makes it black.
-					if (((r * 114) + (g * 587) + (b * 299)) / 1000 >= iThreshold)
+					if (((b * 114) + (g * 587) + (r * 299)) / 1000 >= iThreshold)
 					{
 						destPixel[iOffset] = 255;
 						destPixel[iOffset + 1] = 255;
@@ -169,13 +168,13 @@ namespace ImageProcessor
 					// x=19 takes column 10.
 					int iSrc = ((iXR - (iX - iXL) - 1) * 4) + (iY * iStride * 4);
 
-					r = srcPixel[iSrc];
+					b = srcPixel[iSrc];
 					g = srcPixel[iSrc + 1];
-					b = srcPixel[iSrc + 2];
+					r = srcPixel[iSrc + 2];
 
-					destPixel[iDest] = r;
+					destPixel[iDest] = b;
 					destPixel[iDest + 1] = g;
-					destPixel[iDest + 2] = b;
+					destPixel[iDest + 2] = r;
 
 					// アルファ値はそのまま
 					destPixel[iDest + 3] = srcPixel[iSrc + 3];
@@ -215,7 +214,6 @@ namespace ImageProcessor
 			Marshal.Copy(bmSrc.Scan0, destPixel, 0, destPixel.Length);
 
 			int iStride = srcBitmap.Width;
-			int iImageHieght = srcBitmap.Height;
 			for (int iY = iYT; iY < iYD; iY++)
 			{
 				for (int iX = iXL; iX < iXR; iX++)
@@ -225,13 +223,13 @@ namespace ImageProcessor
 					// takes row 7, y=6 keeps row 6, and y=7 takes row 5.
 					int iSrc = (iX * 4) + ((iYD - (iY - iYT) - 1) * iStride * 4);
 
-					r = srcPixel[iSrc];
+					b = srcPixel[iSrc];
 					g = srcPixel[iSrc + 1];
-					b = srcPixel[iSrc + 2];
+					r = srcPixel[iSrc + 2];
 
-					destPixel[iDest] = r;
+					destPixel[iDest] = b;
 					destPixel[iDest + 1] = g;
-					destPixel[iDest + 2] = b;
+					destPixel[iDest + 2] = r;
 
 					// アルファ値はそのまま
 					destPixel[iDest + 3] = srcPixel[iSrc + 3];
