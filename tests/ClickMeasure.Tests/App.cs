@@ -55,10 +55,6 @@ internal sealed class App : IDisposable
         throw new MissingMethodException(method);
     }
 
-    /// <summary>
-    /// A new file name in a folder of its own. Mono's file dialog can hang when it closes while it
-    /// still makes thumbnails of the pictures in the folder it shows, so folders stay near empty.
-    /// </summary>
     /// <summary>Lets the window system deliver its events for a while.</summary>
     public static void Pump(int milliseconds)
     {
@@ -67,6 +63,10 @@ internal sealed class App : IDisposable
 
     public const string CalibrationQuestion = "校正データを変更するとこれまで測定したデータは消去されます。\nよろしいですか？";
 
+    /// <summary>
+    /// A new file name in a folder of its own. Mono's file dialog can hang when it closes while it
+    /// still makes thumbnails of the pictures in the folder it shows, so folders stay near empty.
+    /// </summary>
     public static string Temp(string extension) => Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "file" + extension);
 
     public static string SavePicture(Bitmap picture)

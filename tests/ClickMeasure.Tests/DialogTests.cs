@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using ClickMeasure;
 using Xunit;
 
-/// <summary>J20, J23, J24, J29, J31: the dialogs, driven through the program's own calls.</summary>
+/// <summary>The dialogs, driven through the program's own calls.</summary>
 public class DialogTests
 {
     private static Action<Form> Calibrate(string length, string direction, string name, string unit) => f =>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using ClickMeasure;
 using Xunit;
 
-/// <summary>J1 to J7: start and close, settings, opening, dropping, pasting, saving, CSV.</summary>
+/// <summary>Start and close, settings, opening, dropping, pasting, saving, CSV.</summary>
 public class FileTests
 {
     [Fact]

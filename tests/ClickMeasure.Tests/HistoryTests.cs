@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using ClickMeasure;
 using Xunit;
 
-/// <summary>J26, J27: deleting grid rows, undo and redo.</summary>
+/// <summary>Deleting grid rows, undo and redo.</summary>
 public class HistoryTests
 {
     private static int[] Pixels(Bitmap bitmap)

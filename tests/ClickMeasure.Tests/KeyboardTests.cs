@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ClickMeasure;
 using Xunit;
 
-/// <summary>J28: the keyboard over the image (Enter clicks through the user32 stand-in).</summary>
+/// <summary>The keyboard over the image (Enter clicks through the user32 stand-in).</summary>
 public class KeyboardTests
 {
     private static void Key(App app, Keys key)

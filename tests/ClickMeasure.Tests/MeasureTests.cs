@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ClickMeasure;
 using Xunit;
 
-/// <summary>J8 to J19: inputs and measurements by clicks on the image and by points picked in the grid.</summary>
+/// <summary>Inputs and measurements by clicks on the image and by points picked in the grid.</summary>
 public class MeasureTests
 {
     private static App Loaded()

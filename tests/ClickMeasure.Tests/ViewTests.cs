@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ClickMeasure;
 using Xunit;
 
-/// <summary>J11, J21, J22, J24, J25: labels, calibration slots, tilt correction, zoom and pan.</summary>
+/// <summary>Labels, calibration slots, tilt correction, zoom and pan.</summary>
 public class ViewTests
 {
     private static void LabelOption(App app) =>
