@@ -236,9 +236,9 @@ namespace ClickMeasure
         private void ChangeModeCore(string sMode)
         {
             int i;
-            double dx, dy, r, temp;
+            double dx, dArea, r, dHalf;
             int iGx = 0, iGy = 0, iR = 0;
-            string bb;
+            string str;
 
             // Any mode change discards the points clicked so far in the previous mode.
             CGlobal.giPointCount = 0;    // Point Count Initialization
@@ -353,8 +353,8 @@ namespace ClickMeasure
                         }
 
                         // Point numbers are listed from the last selected to the first.
-                        bb = CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
-                        SetMeasData("半径", bb, (CalibDpi(iR, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iGx, iGy, iGx + gx2, iGy - gy2)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
+                        str = CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
+                        SetMeasData("半径", str, (CalibDpi(iR, CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], AngleCalc(iGx, iGy, iGx + gx2, iGy - gy2)) / CGlobal.gdZoom).ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         SetPointData("円中心点", iGx, iGy);
                         SetPointImg(iGx, iGy);
                         ClearGridSel();
@@ -382,12 +382,12 @@ namespace ClickMeasure
 
                         r = Math.Sqrt(Math.Pow(CGlobal.giSelPointDataX[1] - CGlobal.giSelPointDataX[0], 2) + Math.Pow(CGlobal.giSelPointDataY[1] - CGlobal.giSelPointDataY[0], 2));
                         dx = Math.Atan2(CGlobal.giSelPointDataY[1] - CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1] - CGlobal.giSelPointDataX[0]);
-                        temp = r / 2.0;
-                        iGx = (int)Math.Round(temp * Math.Cos(dx)) + CGlobal.giSelPointDataX[0];
+                        dHalf = r / 2.0;
+                        iGx = (int)Math.Round(dHalf * Math.Cos(dx)) + CGlobal.giSelPointDataX[0];
                         // The midpoint is taken as half the length along the line's direction,
                         // with each offset rounded to the nearest pixel. For (0,0)–(6,6): r ≈
                         // 8.49, the offsets are 3.0 and 3.0, giving (3,3).
-                        iGy = (int)Math.Round(temp * Math.Sin(dx)) + CGlobal.giSelPointDataY[0];
+                        iGy = (int)Math.Round(dHalf * Math.Sin(dx)) + CGlobal.giSelPointDataY[0];
 
                         SetLine(CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1], CGlobal.giSelPointDataY[1]);
                         SetPointData("中心点", iGx, iGy);
@@ -415,7 +415,7 @@ namespace ClickMeasure
                             break;
                         }
 
-                        bb = string.Empty;
+                        str = string.Empty;
                         double LineLen = 0;
                         // The loop walks the points from last to first. Each segment i→i+1 is
                         // converted per axis (angle 0 for X, 90 for Y) and divided by gdZoom
@@ -444,19 +444,19 @@ namespace ClickMeasure
                                     SetLine(CGlobal.giSelPointDataX[i], CGlobal.giSelPointDataY[i], CGlobal.giSelPointDataX[i + 1], CGlobal.giSelPointDataY[i + 1]);
                                 }
                             }
-                            bb = bb + CGlobal.giPointNo[i].ToString() + ",";
+                            str = str + CGlobal.giPointNo[i].ToString() + ",";
                         }
 
                         // This drops the trailing comma. At least two points are guaranteed here,
-                        // so bb is never empty.
-                        bb = bb.Substring(0, bb.Length - 1);
+                        // so str is never empty.
+                        str = str.Substring(0, str.Length - 1);
                         SetWriteText(LineLen.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         this.tscTextAngle.Text = "0";
                         if (CGlobal.gbMeasurementText == true)
                         {
                             ChgMode("Text");
                         }
-                        SetMeasData("長さ", bb, LineLen.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
+                        SetMeasData("長さ", str, LineLen.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         ClearGridSel();
 
                         break;
@@ -482,8 +482,8 @@ namespace ClickMeasure
 
                         dx = Math.Abs(Math.Sqrt(Math.Pow(CalibDpi(CGlobal.giSelPointDataX[1] - CGlobal.giSelPointDataX[0], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom, 2) + Math.Pow(CalibDpi(CGlobal.giSelPointDataY[1] - CGlobal.giSelPointDataY[0], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom, 2)));
 
-                        bb = CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
-                        SetMeasData("長さ", bb, dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
+                        str = CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
+                        SetMeasData("長さ", str, dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         SetLine(CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1], CGlobal.giSelPointDataY[1], bounding: true, arrow: true);
                         SetWriteText(dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         // The label angle follows the measured line, from AngleCalc. This text is
@@ -519,8 +519,8 @@ namespace ClickMeasure
 
                         dx = Math.Abs(CalibDpi(CGlobal.giSelPointDataY[0] - CGlobal.giSelPointDataY[1], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 90) / CGlobal.gdZoom);
 
-                        bb = CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
-                        SetMeasData("高さ", bb, dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
+                        str = CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
+                        SetMeasData("高さ", str, dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         // The dimension is drawn at the x halfway between the two points: two
                         // horizontal extension lines and one vertical arrowed line. For (10,20)
                         // and (30,80) the middle x is 20, giving (10,20)–(20,20), (20,80)–(30,80)
@@ -559,8 +559,8 @@ namespace ClickMeasure
 
                         dx = Math.Abs(CalibDpi(CGlobal.giSelPointDataX[0] - CGlobal.giSelPointDataX[1], CGlobal.gdCalibrationXData[CGlobal.giCalData], CGlobal.gdCalibrationYData[CGlobal.giCalData], 0) / CGlobal.gdZoom);
 
-                        bb = CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
-                        SetMeasData("幅", bb, dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
+                        str = CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
+                        SetMeasData("幅", str, dx.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData]);
                         // This is the same drawing turned sideways: vertical extension lines reach
                         // the middle y, and a horizontal arrowed line runs there.
                         SetLine(CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0] + (CGlobal.giSelPointDataY[1] - CGlobal.giSelPointDataY[0]) / 2);
@@ -606,9 +606,9 @@ namespace ClickMeasure
                             dx = 360 - dx;
                         }
 
-                        bb = CGlobal.giPointNo[3].ToString() + "," + CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
+                        str = CGlobal.giPointNo[3].ToString() + "," + CGlobal.giPointNo[2].ToString() + "," + CGlobal.giPointNo[1].ToString() + "," + CGlobal.giPointNo[0].ToString();
                         // Angles are not calibrated, so the unit is always "deg.".
-                        SetMeasData("角度", bb, dx.ToString(CGlobal.gsDigit), "deg.");
+                        SetMeasData("角度", str, dx.ToString(CGlobal.gsDigit), "deg.");
                         SetLine(CGlobal.giSelPointDataX[0], CGlobal.giSelPointDataY[0], CGlobal.giSelPointDataX[1], CGlobal.giSelPointDataY[1]);
                         SetLine(CGlobal.giSelPointDataX[2], CGlobal.giSelPointDataY[2], CGlobal.giSelPointDataX[3], CGlobal.giSelPointDataY[3]);
                         ClearGridSel();
@@ -642,7 +642,7 @@ namespace ClickMeasure
                         }
 
                         {
-                            bb = string.Empty;
+                            str = string.Empty;
                             int countX = 0;
                             double[] dataX = new double[CGlobal.giSelPointCnt];
                             double[] dataY = new double[CGlobal.giSelPointCnt];
@@ -660,15 +660,15 @@ namespace ClickMeasure
                                 {
                                     SetLine(CGlobal.giSelPointDataX[i], CGlobal.giSelPointDataY[i], CGlobal.giSelPointDataX[i + 1], CGlobal.giSelPointDataY[i + 1]);
                                 }
-                                bb = bb + CGlobal.giPointNo[i].ToString() + ",";
+                                str = str + CGlobal.giPointNo[i].ToString() + ",";
                             }
-                            bb = bb.Substring(0, bb.Length - 1);
+                            str = str.Substring(0, str.Length - 1);
 
-                            dy = AreaCalc(CGlobal.giSelPointCnt, dataX, dataY);
+                            dArea = AreaCalc(CGlobal.giSelPointCnt, dataX, dataY);
                             // The unit label gets "²" for an area.
-                            SetMeasData("面積", bb, dy.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData] + "²");
+                            SetMeasData("面積", str, dArea.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData] + "²");
                             ClearGridSel();
-                            SetWriteText(dy.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData] + "²");
+                            SetWriteText(dArea.ToString(CGlobal.gsDigit), CGlobal.gsCalibrationMeasurement[CGlobal.giCalData] + "²");
                             this.tscTextAngle.Text = "0";
                             if (CGlobal.gbMeasurementText == true)
                             {
